@@ -1,14 +1,7 @@
 using Dapper;
-using DayView;
-using TELRAREX.Controler;
-using TELRAREX.Models;
-using TELRAREX.Net;
-using TELRAREX.Server;
-using TELRAREX.UI;
 using MjpegProcessor;
 using Microsoft.Win32.TaskScheduler;
 using Newtonsoft.Json;
-using Preview264;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,7 +14,6 @@ using System.Net.Http;
 using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
-using static TELRAREX.DropOutMenu;
 
 namespace TELRAREX
 {

@@ -1,15 +1,12 @@
-using DayView.Net;
 using HtmlAgilityPack;
 using TELRAREX.DeviceList.Controls;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Preview264;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Mail;
-using static TELRAREX.devicePrograming;
 using System.Data.SQLite;
 
 namespace TELRAREX

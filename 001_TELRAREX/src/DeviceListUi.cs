@@ -12,7 +12,6 @@ using System.Drawing.Drawing2D;
 using Vlc.DotNet.Forms;
 using System.ComponentModel;
 using HtmlAgilityPack;
-using static TELRAREX.LivePreview;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Runtime.ConstrainedExecution;
@@ -20,6 +19,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using TELRAREX.DeviceList.Controls;
 using System.Data.SqlTypes;
+using TELRAREX.RealTime.Preview;
 
 namespace TELRAREX
 {

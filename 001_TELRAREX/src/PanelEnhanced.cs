@@ -4,18 +4,14 @@ using System.Media;
 using System.Security.Policy;
 using CsvHelper;
 using CsvHelper.Configuration;
-using UIwidget.SwitchButton;
 using System.Runtime;
-using System.Windows.Ink;
 using Microsoft.Win32.TaskScheduler;
 using System.Xml.Schema;
 using System.Net.Http;
-using System.Text.Json;
 using Newtonsoft.Json;
 using System.ComponentModel.Design;
 using System.Runtime.CompilerServices;
 using Dapper;
-using TestScheduling;
 
 namespace TELRAREX
 {

@@ -1,4 +1,3 @@
-using DayView;
 using MjpegProcessor;
 using System;
 using System.Data.SQLite;

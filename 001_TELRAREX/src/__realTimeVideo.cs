@@ -1,4 +1,3 @@
-using DayView;
 using Dapper;
 using System.Data;
 using System.Data.SQLite;
@@ -19,7 +18,6 @@ using Microsoft.Win32.TaskScheduler;
 using Task = System.Threading.Tasks.Task;
 using Label = System.Windows.Forms.Label;
 using DataGridViewColumn = System.Windows.Forms.DataGridViewColumn;
-using NDILibDotNet2.Processing;
 using Vlc.DotNet.Core;
 using System.Runtime.InteropServices;
 using FontAwesome.Sharp;
@@ -29,11 +27,7 @@ using HtmlAgilityPack;
 using System.Net.Mail;
 using System.Media;
 using System.Data.Common;
-using NAudio.CoreAudioApi;
-using static TELRAREX.Preview264.DecoderService;
-using AudioSwitcher.AudioApi.CoreAudio;
 using Button = System.Windows.Forms.Button;
-using TELRAREX.Preview264;
 
 namespace TELRAREX
 {

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Dapper;
 using TELRAREX.DeviceList;
-using static TELRAREX.DeviceList.DeviceListFunction;
 using TELRAREX.DeviceList.Controls;
 using TELRAREX.common;
 using Newtonsoft.Json.Linq;
@@ -42,7 +41,6 @@ namespace TELRAREX
         }
 
 
-        public static object LC_searchList_Lock = new object();
         private static object LC_selectList_Lock = new object();
 
         /// <summary>

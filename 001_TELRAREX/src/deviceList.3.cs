@@ -1,9 +1,7 @@
-using DayView;
 using Dapper;
 using MjpegProcessor;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Preview264;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -21,26 +19,16 @@ using System.Net;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Windows.Interop;
-using System.Windows.Controls;
 using Vlc.DotNet.Core;
 using Vlc.DotNet.Forms;
 using FontAwesome.Sharp;
-using User;
-using method;
-using displayOutput;
-using PopupDialog;
 using System.Runtime.InteropServices.ComTypes;
 using Microsoft.VisualBasic;
-using WinSCP;
 using System.Diagnostics.Eventing.Reader;
 using System.Net.NetworkInformation;
 using System.Timers;
 using System.ComponentModel;
-using WebSocketSharp;
-using UIwidget;
 using TELRAREX.DeviceList.FirmwareUpdate;
-using TELRAREX.DeviceLogin;
 
 
 namespace TELRAREX

@@ -10,7 +10,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Dapper;
-using NDILibDotNet2;
 using Newtonsoft.Json.Linq;
 using System.Net.NetworkInformation;
 using static System.Net.Http.HttpClientHandler;

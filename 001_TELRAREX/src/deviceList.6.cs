@@ -1,7 +1,4 @@
 using TELRAREX.common;
-using TELRAREX.modal.camera;
-using TELRAREX.setting.deviceGroup;
-using TELRAREX.setting.notification;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

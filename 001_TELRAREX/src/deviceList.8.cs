@@ -1,4 +1,3 @@
-using DayView;
 using Dapper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -15,7 +14,6 @@ using System.Text;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using static TELRAREX.sec;
 
 namespace TELRAREX
 {

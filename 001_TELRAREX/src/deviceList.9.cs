@@ -7,16 +7,11 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using System.Text.Encodings.Web;
-using System.Text.Unicode;
-using System.Text.Json;
 
 using Dapper;
 
-using TELRAREX.FormCache;
 using TELRAREX.DeviceList;
 
-using UtilityOperations;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -3,10 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TELRAREX.DeviceList;
-using UIWidgets;
-using NDILibDotNet2.Processing;
 using MjpegProcessor;
-using TELRAREX.Tabs;
 
 namespace TELRAREX
 {

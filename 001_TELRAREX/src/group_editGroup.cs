@@ -25,6 +25,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using TcpClient = System.Net.Sockets.TcpClient;
+using TELRAREX.RealTime.Preview;
 
 namespace TELRAREX
 {

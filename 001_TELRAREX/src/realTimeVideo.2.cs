@@ -6,14 +6,10 @@ using System.Linq;
 using Dapper;
 using realTime_groups;
 using System.Data.SQLite;
-using TELRAREX.Languages;
-using VLC;
 using Newtonsoft.Json.Linq;
-using TELRAREX.Toolkit;
 using System.Data;
 using Newtonsoft.Json;
 using System.IO;
-using TELRAREX.Forms.realTimeView;
 using TELRAREX.Properties;
 
 namespace TELRAREX

@@ -8,7 +8,7 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Preview264;
+using TELRAREX.RealTime.Preview;
 
 namespace TELRAREX
 {

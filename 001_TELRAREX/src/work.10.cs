@@ -1,10 +1,8 @@
 using System.Net.NetworkInformation;
 using System.Timers;
-using DayView;
 using System.Net.Http;
 using System.Collections.Concurrent;
 using Microsoft.Win32.TaskScheduler;
-using NDILibDotNet2;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using Newtonsoft.Json;

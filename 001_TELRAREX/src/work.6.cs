@@ -13,7 +13,6 @@ using System.Net.Http.Headers;
 
 namespace TELRAREX
 {
-	using PluginDisplayEntry = Dictionary<string, PlugInItemRow>;//instance , item_value
 	public partial class work
 	{
 		#region 節目表

@@ -1,4 +1,4 @@
-using calendar.SQLLite;
+using static calendar.SQLLite;
 using Dapper;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -12,12 +12,12 @@ using System.Security.Cryptography;
 using System.Xml.Schema;
 using calendar;
 using Dapper;
-using DayView;
-using log;
+using static TELRAREX.log;
 using Microsoft.Win32.TaskScheduler;
 using Newtonsoft.Json;
 using static System.Net.Mime.MediaTypeNames;
 using static calendar.SQLLite;
+using TELRAREX.RealTime.Preview;
 
 namespace TELRAREX
 {

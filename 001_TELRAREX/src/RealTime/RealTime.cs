@@ -1,4 +1,3 @@
-using TELRAREX.common.SQLite;
 using TELRAREX.DeviceList.Controls;
 using System;
 using System.Collections.Generic;

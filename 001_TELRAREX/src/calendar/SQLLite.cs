@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Windows.Forms;
 using Dapper;
-using DayView;
 
 namespace calendar
 {
@@ -157,7 +156,7 @@ namespace calendar
             var hasBelongDevices = new List<string>();
             // Group membership comes from the BelongList table as a list of MACs. It is read even
             // when all devices are requested.
-            using (var sqlcon = new SQLiteConnection(TELRAREX.SQLLite.dbStr_Belong))
+            using (var sqlcon = new SQLiteConnection(SQLLite.dbStr_Belong))
             {
                 string commandText;
                 commandText = "SELECT MAC FROM BelongList WHERE groupName=@groupName";

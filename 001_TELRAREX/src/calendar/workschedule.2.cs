@@ -5,9 +5,7 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using Microsoft.Win32.TaskScheduler;
-using System.Text.Json;
 using TELRAREX;
-using System.Net.Http.Json;
 using System.Diagnostics;
 
 namespace calendar

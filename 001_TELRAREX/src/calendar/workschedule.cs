@@ -2,19 +2,13 @@ using System;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using System.Diagnostics;
-using adb_tools;
 using FontAwesome.Sharp;
-using wifi_gateway;
-using DayView;
 using System.Security.Cryptography;
 using CsvHelper;
-using UIwidget;
 using Vlc.DotNet.Core;
-using Preview264;
 using Newtonsoft.Json;
 using Microsoft.Win32.TaskScheduler;
 using HtmlAgilityPack;
-using ping_tool_;
 using Dapper;
 
 namespace calendar

@@ -112,7 +112,7 @@ namespace TELRAREX.DeviceList.Actions
 			// parsing the same on every machine culture.
 			CsvConfiguration? config = new( CultureInfo.InvariantCulture, null ) { HasHeaderRecord = true };
 			using StreamReader ? reader = new( path );
-			using CsvReader? csv = new( reader, config: config );
+			using CsvReader? csv = new( reader, configuration: config );
 			// GetRecords reads lazily, so the rows must be enumerated before this method returns
 			// and the reader is disposed.
 			data = csv.GetRecords<CsvData>();

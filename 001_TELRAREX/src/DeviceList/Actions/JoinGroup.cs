@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Dapper;
-using TELRAREX.Common.Database.SQl.SQLite;
 using TELRAREX.DeviceList;
 using TELRAREX.Properties;
 

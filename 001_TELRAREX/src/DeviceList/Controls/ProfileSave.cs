@@ -79,21 +79,21 @@ namespace TELRAREX.DeviceList.Controls
             {
                 Trace.WriteLine("Export Error:" + ex.ToString());
                 
-                TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", device + " Export Failed", false, "", "");
-                TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", device + " Export Failed " + "ip : " + ip);
+                TELRAREX.log.User_Log("Device", "", device + " Export Failed", false, "", "");
+                TELRAREX.log.writelog("Device", "", device + " Export Failed " + "ip : " + ip);
                 return "Failed";
             }
 
             if (result)
             {
-                TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", device + " Export Completed.", false, "", "");
-                TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", device + " Export Completed. ip : " + ip);
+                TELRAREX.log.User_Log("Device", "", device + " Export Completed.", false, "", "");
+                TELRAREX.log.writelog("Device", "", device + " Export Completed. ip : " + ip);
                 return "Complete";
             }
             else
             {
-                TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", device + " Export Failed", false, "", "");
-                TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", device + " Export Failed " + "ip : " + ip);
+                TELRAREX.log.User_Log("Device", "", device + " Export Failed", false, "", "");
+                TELRAREX.log.writelog("Device", "", device + " Export Failed " + "ip : " + ip);
                 return "Failed";
             }
         }
@@ -269,7 +269,7 @@ namespace TELRAREX.DeviceList.Controls
             //Get Local Time
             HttpClient httpClient_local = new HttpClient(handler);
             string local_time = await httpClient_local.GetAsync("http://" + ip + "/command/inquiry.cgi?inqjs=system&inqjs=network").Result.Content.ReadAsStringAsync();
-            TELRAREX.DeviceList.DeviceList.log.writelog("FirmwareUpdate", "try send", local_time);
+            TELRAREX.log.writelog("FirmwareUpdate", "try send", local_time);
             
             HttpClient httpClient = new HttpClient(handler);
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
@@ -322,7 +322,7 @@ namespace TELRAREX.DeviceList.Controls
             string encryptPassword_URL = $"http://{ip}/fcgi/do?action=Encrypt&UserName={username}&Password={password}&_={DateTime.Now.ToString("yyyyMMddssmmfff")}";
             string encryptPassword_response = await httpclient.GetAsync(encryptPassword_URL).Result.Content.ReadAsStringAsync();
             encryptPassword = Get_HTML_ElementValue(encryptPassword_response, "hcSingleResult", "value");
-            TELRAREX.DeviceList.DeviceList.log.writelog("Save_Profile_VCE", ip, "SaveProfile VCE,encryptPassword received");
+            TELRAREX.log.writelog("Save_Profile_VCE", ip, "SaveProfile VCE,encryptPassword received");
             cookieContainer.Add(deviceUri, new Cookie("UserName", username));
             cookieContainer.Add(deviceUri, new Cookie("Password", encryptPassword));
             FormUrlEncodedContent getSessionIDData = new FormUrlEncodedContent(new[]

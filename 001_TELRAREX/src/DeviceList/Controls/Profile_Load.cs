@@ -1,5 +1,4 @@
 using HtmlAgilityPack;
-using TELRAREX.device_communication;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -61,19 +60,19 @@ namespace TELRAREX.DeviceList.Controls
             }
             catch (Exception e)
             {
-                Controls.log.User_Log("Device", "", "" + device + " Import Failed", false, "", "");
+                TELRAREX.log.User_Log("Device", "", "" + device + " Import Failed", false, "", "");
                 log.writelog("Device", "", "" + device + " Import Failed ip : " + ip);
                 return "Failed";
             }
             if (load_status)
             {
-                Controls.log.User_Log("Device", "", "" + device + " Import Completed", false, "", "");
+                TELRAREX.log.User_Log("Device", "", "" + device + " Import Completed", false, "", "");
                 log.writelog("Device", "", "" + device + " Import Completed ip : " + ip);
                 return "Completed";
             }
             else
             {
-                Controls.log.User_Log("Device", "", "" + device + " Import Failed", false, "", "");
+                TELRAREX.log.User_Log("Device", "", "" + device + " Import Failed", false, "", "");
                 log.writelog("Device", "", "" + device + " Import Failed ip : " + ip);
                 return "Failed";
             }
@@ -471,7 +470,7 @@ namespace TELRAREX.DeviceList.Controls
         // 解析HTML並取值
         public string Get_HTML_ElementValue(string HTMLString, string elementID, string attribute)
         {
-            HtmlDocument htmlDoc = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument htmlDoc = new HtmlAgilityPack.HtmlDocument();
             htmlDoc.LoadHtml(HTMLString);
             HtmlNode body = htmlDoc.GetElementbyId(elementID);
 

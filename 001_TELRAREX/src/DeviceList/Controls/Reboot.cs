@@ -7,7 +7,7 @@ using System.Text;
 using Newtonsoft.Json.Linq;
 using System.Json;
 using Newtonsoft.Json;
-using WriteLog = TELRAREX.common.WriteLog;
+using WriteLog = TELRAREX.WriteLog;
 using System.Linq.Expressions;
 using TELRAREX.Onvif.Device;
 using System.ServiceModel;
@@ -31,34 +31,34 @@ namespace TELRAREX.DeviceList.Controls
                         if (await Reboot_Web(username, password, ip, model))
                             return "OK";
                         else
-                            TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
+                            TELRAREX.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
 
-                        TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
+                        TELRAREX.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
                         break;
 
                     case "Visca":
                         if (Reboot_Visca(ip))
                             return "OK";
                         else
-                            TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
+                            TELRAREX.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
 
-                        TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
+                        TELRAREX.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
                         break;
 
                     case "Onvif":
                         if (Reboot_Onvif(model, ip, username, password))
                             return "OK";
                         else
-                            TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
+                            TELRAREX.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
 
-                        TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
+                        TELRAREX.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
                         break;
                 }
             }
             catch (Exception ex)
             {
-                TELRAREX.DeviceList.DeviceList.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
-                TELRAREX.DeviceList.DeviceList.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
+                TELRAREX.log.writelog("Device", "", $"Device Fail to Restart. ip : {ip} model : {model}");
+                TELRAREX.log.User_Log("Device", "", "Device Fail to Restart.", false, "", "");
             }
 
             return "not OK";

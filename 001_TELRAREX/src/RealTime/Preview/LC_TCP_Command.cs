@@ -6,7 +6,7 @@ namespace TELRAREX.RealTime.Preview;
 /// Builds control messages as byte arrays. In every message here the third byte equals the array
 /// length minus 4 and the last byte is 13, so a changed payload needs both kept in step.
 /// </summary>
-internal class LC_TCP_Command
+internal class ModbudTCPCommands
 {
     /// <summary>
     /// Sends a POST with an empty body. Any exception is swallowed, including the one GetResponse
@@ -86,7 +86,7 @@ internal class LC_TCP_Command
 		};
 	}
 
-	public byte[] commandArray_muteOutput(string Model)
+	public byte[] commandArray_muteOutput(string Model = null)
 	{
 		// Exact, case-sensitive match. Any other model, null included, takes the second array,
 		// which differs only in its ninth byte.
@@ -123,7 +123,7 @@ internal class LC_TCP_Command
 		};
 	}
 
-	public byte[] commandArray_unmuteOutput(string Model)
+	public byte[] commandArray_unmuteOutput(string Model = null)
 	{
 		if (Model == "LC300" || Model == "LC300S" || Model == "LC203")
 		{

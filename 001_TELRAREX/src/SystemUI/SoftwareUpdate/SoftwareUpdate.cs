@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Net.Http;
 using System.Diagnostics;
 using System.IO;
-using System.Text.Json;
-using System.Text.Json.Nodes;
 using System.Threading;
 using TELRAREX.Properties;
 
