@@ -153,8 +153,8 @@ public class CreateAccount : Form
 
         DataRow dataRow = dataTable.NewRow();
         dataRow[0] = username;
-        dataRow[1] = passwd;
-        dataRow[2] = "";
+        dataRow[1] = username;
+        dataRow[2] = MD5.ToMD5(passwd);
         dataRow[3] = "Admin";
         dataRow[4] = email;
         dataRow[5] = "";

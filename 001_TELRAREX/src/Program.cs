@@ -7,7 +7,7 @@ namespace TELRAREX
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Test());
+            Application.Run(new loginpage());
         }
     }
 }

@@ -220,11 +220,15 @@ namespace DeviceStandIn
             }
         }
 
-        /// <summary>Makes a one-time download of the content and answers its download_url.</summary>
+        /// <summary>Makes a download of the content (kept until reboot) and answers its download_url.</summary>
         static Response Export(Request req, string file, Func<string> content)
         {
             string id = Auth.NewId(8);
-            lock (Device.Lock) D.Lc.Downloads[id + "/" + file] = Encoding.UTF8.GetBytes(content());
+            lock (Device.Lock)
+            {
+                if (D.Lc.Downloads.Count >= 20) D.Lc.Downloads.Remove(D.Lc.Downloads.Keys.First());
+                D.Lc.Downloads[id + "/" + file] = Encoding.UTF8.GetBytes(content());
+            }
             return Response.Json(200, new { download_url = $"http://{D.Address}/download/{id}/{file}" });
         }
 
@@ -234,7 +238,6 @@ namespace DeviceStandIn
             lock (Device.Lock)
             {
                 if (!D.Lc.Downloads.TryGetValue(key, out var data)) return Error(404, "no such download");
-                D.Lc.Downloads.Remove(key);
                 return Response.Bytes(data, key.EndsWith(".json") ? "application/json" : "text/plain");
             }
         }

@@ -13,6 +13,7 @@ namespace DeviceStandIn
     {
         static readonly IPAddress Group = IPAddress.Parse("239.255.255.250");
         readonly IPAddress address;
+        readonly Random rnd = new Random();
         Socket socket;
 
         public Ssdp(IPAddress address) { this.address = address; }
@@ -56,6 +57,7 @@ namespace DeviceStandIn
                             "ST: CBox\r\n" +
                             $"USN: CBox-MAC-{Device.S.Mac}\r\n" +
                             "\r\n";
+                Thread.Sleep(rnd.Next(50, 250));   // SSDP devices answer after a random part of MX
                 try
                 {
                     using (var r = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
