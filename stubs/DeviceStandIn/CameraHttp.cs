@@ -376,13 +376,18 @@ namespace DeviceStandIn
         static Response Onvif(Request req)
         {
             if (req.LocalPort != 8080 && req.LocalPort != 2000) return Response.Text(404, "not found");
+            if (!Authorized(req)) return Auth.Challenge(Response.Text(401, "unauthorized"));
             XDocument doc;
-            try { doc = XDocument.Parse(req.BodyText); } catch { return Response.Text(400, "not XML"); }
+            try { doc = XDocument.Parse(req.BodyText.TrimStart('\uFEFF')); }
+            catch (Exception ex)
+            {
+                Log.Line($"ONVIF body is not XML ({ex.Message}): {req.Header("Content-Type")} {req.Body.Length} bytes");
+                return Response.Text(400, "not XML");
+            }
             XNamespace env = doc.Root.Name.Namespace;
             var body = doc.Root.Elements().FirstOrDefault(e => e.Name.LocalName == "Body");
             var op = body?.Elements().FirstOrDefault();
             if (op == null) return Response.Text(400, "no SOAP body");
-            if (!Authorized(req)) return Auth.Challenge(Response.Text(401, "unauthorized"));
             var header = doc.Root.Elements().FirstOrDefault(e => e.Name.LocalName == "Header");
             string messageId = header?.Elements().FirstOrDefault(e => e.Name.LocalName == "MessageID")?.Value;
             XNamespace tds = Tds, tt = Tt;
