@@ -47,11 +47,11 @@ namespace TELRAREX
                 }
                 if (int.Parse(timeout.Text) > 60000)
                 {
-                    port.Text = "60000";
+                    timeout.Text = "60000";
                 }
                 else if (int.Parse(timeout.Text) < 0)
                 {
-                    port.Text = "0";
+                    timeout.Text = "0";
                 }
                 if (username.Text.Length > 0)
                 {
@@ -93,11 +93,11 @@ namespace TELRAREX
             }
             if (int.Parse(timeout.Text) > 60000)
             {
-                port.Text = "60000";
+                timeout.Text = "60000";
             }
             else if (int.Parse(timeout.Text) < 0)
             {
-                port.Text = "0";
+                timeout.Text = "0";
             }
             iniManager.WriteIniFile("SMTP", "account", username.Text);
             iniManager.WriteIniFile("SMTP", "password", password.Text);

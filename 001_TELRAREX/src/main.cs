@@ -47,14 +47,15 @@ namespace TELRAREX
 
         /// <summary>
         /// Sends a mail to each address of to. smtp holds account, password, host, port, ssl, from,
-        /// title and timeout; the title is the sender's display name. Returns "" or the error.
+        /// title and timeout; the title is the SMTP page's "Email prefix", put before the subject.
+        /// Returns "" or the error.
         /// </summary>
         public static string Notification(string[] to, string subject, string[] smtp)
         {
             try
             {
                 using (var client = new SmtpClient(smtp[2], int.Parse(smtp[3])))
-                using (var mail = new MailMessage { From = new MailAddress(smtp[5], smtp[6]), Subject = subject, Body = subject })
+                using (var mail = new MailMessage { From = new MailAddress(smtp[5]), Subject = (smtp[6] + " " + subject).Trim(), Body = subject })
                 {
                     client.EnableSsl = bool.Parse(smtp[4]);
                     client.Timeout = int.Parse(smtp[7]);
