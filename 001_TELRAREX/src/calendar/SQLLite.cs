@@ -10,25 +10,32 @@ using Dapper;
 namespace calendar
 {
     /// <summary>
-    /// Static helpers over two SQLite files under the startup folder, one for devices and one for
-    /// group names. Each method opens and disposes its own connection.
+    /// Static helpers over the SQLite files in the db folder beside the executable: devices (with
+    /// the firmware details), group names, group membership and the software details. Each method
+    /// opens and disposes its own connection.
     /// </summary>
     public class SQLLite
     {
-        private static string dbDir = Application.StartupPath + "db";
-        private static string dbPath_deviceList = dbDir + "\\deviceList.sqlite";
-        private static string dbPath_group = dbDir + "\\groupList.sqlite";
+        private static string dbDir = Path.Combine(Application.StartupPath, "db");
+        private static string dbPath_deviceList = Path.Combine(dbDir, "deviceList.sqlite");
+        private static string dbPath_group = Path.Combine(dbDir, "groupList.sqlite");
+        private static string dbPath_Belong = Path.Combine(dbDir, "BelongList.sqlite");
+        private static string dbPath_Software_Information = Path.Combine(dbDir, "SoftwareInformation.sqlite");
         public static string dbStr_deviceList = "data source=" + dbPath_deviceList;
         public static string dbStr_group = "data source=" + dbPath_group;
+        public static string dbStr_Belong = "data source=" + dbPath_Belong;
+        public static string dbStr_Software_Information = "data source=" + dbPath_Software_Information;
         public static string tableName_deviceList = "deviceList";
         public static string tableName_group = "groupList";
+        public static string tableName_Belongs = "BelongList";
 
         /// <summary>
-        /// These locks only serialize table creation within this process. The query methods below
-        /// do not take them.
+        /// These locks only serialize table creation and Update_Value within this process. The
+        /// query methods below do not take them.
         /// </summary>
         public static object dbLock_deviceList = new object();
         public static object dbLock_group = new object();
+        public static object dbLock_Belong = new object();
 
         public static void initial_deviceList_DB()
         {
@@ -39,7 +46,7 @@ namespace calendar
             }
             // MAC is the primary key, so a second row with the same MAC is rejected. insertTime
             // defaults to local time as "yyyy-mm-dd hh:mm:ss".
-            string commandText = "CREATE TABLE " + tableName_deviceList + " (MAC text  PRIMARY KEY,deviceName text,groupName text,ip text,deviceAccount text,devicePassword text,authorization text,AdminUrl text,ApiUrl text,deviceVersion text,insertTime DATETIME NOT NULL DEFAULT (strftime('%Y-%m-%d %H:%M:%S', 'now', 'localtime') ))";
+            string commandText = "CREATE TABLE " + tableName_deviceList + " (MAC text  PRIMARY KEY,deviceName text,groupName text,ip text,deviceAccount text,devicePassword text,authorization text,AdminUrl text,ApiUrl text,deviceVersion text,location text,Model text,DeviceType text,status text,insertTime DATETIME NOT NULL DEFAULT (strftime('%Y-%m-%d %H:%M:%S', 'now', 'localtime') ))";
             // Opening a connection on a missing path creates an empty file, so a new file always
             // needs the table.
             if (!File.Exists(dbPath_deviceList))
@@ -67,6 +74,16 @@ namespace calendar
                         }
                     }
                 }
+            }
+            // The details the vendor's service gives for a firmware ID and for a software name,
+            // one row each, rewritten with REPLACE.
+            using (var sqlcon = new SQLiteConnection(dbStr_deviceList))
+            {
+                sqlcon.Execute("CREATE TABLE IF NOT EXISTS FirmwareInformation (ID text PRIMARY KEY,Company text,Model text,Version text,DownloadLink text,ReleaseNote text)");
+            }
+            using (var sqlcon = new SQLiteConnection(dbStr_Software_Information))
+            {
+                sqlcon.Execute("CREATE TABLE IF NOT EXISTS SoftwareInformation (Name text PRIMARY KEY,Company text,Version text,DownloadLink text,ReleaseNote text)");
             }
         }
         public static List<string> loadGroupList(string filters = "")
@@ -271,6 +288,74 @@ namespace calendar
                     }
                 }
             }
+            // One row per device and group; it is written with REPLACE, so the pair stays unique.
+            using (var sqlcon = new SQLiteConnection(dbStr_Belong))
+            {
+                sqlcon.Execute("CREATE TABLE IF NOT EXISTS " + tableName_Belongs + " (MAC text,groupName text,PRIMARY KEY (MAC,groupName))");
+            }
+        }
+
+        /// <summary>
+        /// The devices keyed by MAC, each in the row layout deviceList_Load builds for
+        /// LC_searchList: 0 name, 1 groups (comma-joined), 2 IP, 3 shown version, 4 "Standby",
+        /// 5 MAC, 6 AdminUrl, 7 ApiUrl, 8 authorization, 9 version, 10 location, 11 account,
+        /// 12 password, 13 "", 14 Model, 15 DeviceType, 16 "". Index 3 and 8 stay blank while the
+        /// device has no authorization.
+        /// </summary>
+        public static Dictionary<string, string[]> Get_Value()
+        {
+            var result = new Dictionary<string, string[]>();
+            using (var sqlcon = new SQLiteConnection(dbStr_deviceList))
+            {
+                foreach (var item in sqlcon.Query("select MAC,deviceName,groupName,ip,deviceAccount,devicePassword,authorization,AdminUrl,ApiUrl,deviceVersion,location,Model,DeviceType from " + tableName_deviceList))
+                {
+                    string authorization = item.authorization;
+                    result[(string)item.MAC] = new string[] { item.deviceName, item.groupName ?? "", item.ip, string.IsNullOrEmpty(authorization) ? "" : item.deviceVersion, "Standby", item.MAC, item.AdminUrl, item.ApiUrl, string.IsNullOrEmpty(authorization) ? "" : authorization, item.deviceVersion, item.location, item.deviceAccount, item.devicePassword, "", item.Model, item.DeviceType, "" };
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// The group names, sorted as loadGroupList sorts them.
+        /// </summary>
+        public static List<string> Get_Group_Value()
+        {
+            return loadGroupList();
+        }
+
+        /// <summary>
+        /// Inserts one device or, when its MAC is already listed, updates that row. value carries
+        /// mac, name, group, ip, vm_url (the admin page), location, username and password, as
+        /// DeviceList/Actions/Add.cs builds it; its other members are not stored.
+        /// </summary>
+        public static void Update_Value(object value)
+        {
+            lock (dbLock_deviceList)
+            {
+                using (var sqlcon = new SQLiteConnection(dbStr_deviceList))
+                {
+                    sqlcon.Execute("INSERT INTO " + tableName_deviceList + "(MAC,deviceName,groupName,ip,AdminUrl,location,deviceAccount,devicePassword) VALUES(@mac,@name,@group,@ip,@vm_url,@location,@username,@password) " +
+                        "ON CONFLICT(MAC) DO UPDATE SET deviceName=@name,groupName=@group,ip=@ip,AdminUrl=@vm_url,location=@location,deviceAccount=@username,devicePassword=@password", value);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The FirmwareInformation rows keyed by firmware ID, each as column name to value: "ID",
+        /// "Company", "Model", "Version", "DownloadLink", "ReleaseNote".
+        /// </summary>
+        public static Dictionary<string, Dictionary<string, string>> Get_Firmware_Information()
+        {
+            var result = new Dictionary<string, Dictionary<string, string>>();
+            using (var sqlcon = new SQLiteConnection(dbStr_deviceList))
+            {
+                foreach (IDictionary<string, object> row in sqlcon.Query("SELECT ID,Company,Model,Version,DownloadLink,ReleaseNote FROM FirmwareInformation"))
+                {
+                    result[(string)row["ID"]] = row.ToDictionary(column => column.Key, column => (string)column.Value);
+                }
+            }
+            return result;
         }
     }
 }
