@@ -47,7 +47,7 @@ namespace TELRAREX
         /// <summary>
         /// Settings are read from this file once, during construction.
         /// </summary>
-        private IniManager iniManager = new IniManager(Application.StartupPath + "set.ini");
+        private IniManager iniManager = new IniManager(Path.Combine(Application.StartupPath, "set.ini"));
         public int checkcount;
         public event EventHandler ValueChanged;
 

@@ -5,7 +5,7 @@ namespace TELRAREX
 {
     public partial class SMTP : Form
     {
-        IniManager iniManager = new IniManager(Application.StartupPath + "set.ini");
+        IniManager iniManager = new IniManager(Path.Combine(Application.StartupPath, "set.ini"));
         String SMTP_info_misspara = "Username could not empty .";
 
         /// <summary>

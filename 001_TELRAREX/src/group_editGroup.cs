@@ -32,7 +32,7 @@ namespace TELRAREX
     public partial class group_editGroup : Form
     {
         private IniManager iniManager;
-        private readonly string iniFilePath = Environment.CurrentDirectory + "\\initial.ini";
+        private readonly string iniFilePath = Path.Combine(Environment.CurrentDirectory, "initial.ini");
 
         bool group_editGroupClosing = false;
 

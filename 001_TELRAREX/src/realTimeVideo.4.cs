@@ -26,8 +26,8 @@ namespace TELRAREX
 
         // 数据库数据
         // 路径数据
-        private static string dbDir = Application.StartupPath + "db";
-        private static string dbPath_realtimeview = dbDir + @"\realtimeview.sqlite";
+        private static string dbDir = Path.Combine(Application.StartupPath, "db");
+        private static string dbPath_realtimeview = Path.Combine(dbDir, "realtimeview.sqlite");
         /// <summary>
         /// SQLite connection string built from the file path; a semicolon in the path would be read
         /// as a key separator.
@@ -39,7 +39,7 @@ namespace TELRAREX
         /// object.
         /// </summary>
         public static object dbLock_realtimeview = new object();
-        private static string dbPath_deviceList = dbDir + @"\deviceList.sqlite";
+        private static string dbPath_deviceList = Path.Combine(dbDir, "deviceList.sqlite");
         public static string dbStr_deviceList = @"data source=" + dbPath_deviceList;
 
         #endregion

@@ -398,8 +398,8 @@ namespace TELRAREX
             return str;
         }
 
-        private static string dbDir = Application.StartupPath + "db";
-        private static string dbPath_schedule = dbDir + "\\scheduleList.sqlite";
+        private static string dbDir = Path.Combine(Application.StartupPath, "db");
+        private static string dbPath_schedule = Path.Combine(dbDir, "scheduleList.sqlite");
         public static string dbStr_schedule = "data source=" + dbPath_schedule;
         public static string tableName_schedule = "scheduleList";
         public static object dbLock_schedule = new object();
