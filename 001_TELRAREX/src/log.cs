@@ -24,12 +24,13 @@ namespace TELRAREX
                     string mydatetime = DateTime.Now.ToString("yyyyMMdd");
                     string logpath = "toollog_" + mydatetime + ".txt";
 
-                    // This path is relative to the current directory. The log folder is not
-                    // created here, so if it is missing the entry is dropped.
+                    // This path is relative to the current directory. A missing log folder is
+                    // created first.
                     string filePath = "log/" + logpath;
 
                     try
                     {
+                        System.IO.Directory.CreateDirectory("log");
                         if (!System.IO.File.Exists(filePath))
                         {
                             System.IO.File.Create(filePath).Dispose();
@@ -94,6 +95,7 @@ namespace TELRAREX
 
                     string filePath = "log/" + logpath;
 
+                    System.IO.Directory.CreateDirectory("log");
                     if (!System.IO.File.Exists(filePath))
                     {
                         System.IO.File.Create(filePath).Dispose();
@@ -144,9 +146,8 @@ namespace TELRAREX
                 {
                     try
                     {
-                        // Unlike the daily logs, this path creates the log folder. The first
-                        // mailed event can create it after the user log line above has already
-                        // failed.
+                        // The same log folder as the user log line above, made here too when
+                        // missing.
                         string location = Path.Combine(Directory.GetCurrentDirectory(), "log");
                         string logFile = "temp_userLog.txt";
 
