@@ -16,6 +16,7 @@ namespace TELRAREX
         public string userAccount;
         public string Version = Application.ProductVersion;
         public APtimer ap;
+        public work wk;
         public bool isDeviceList_Update;
 
         private FlowLayoutPanel menu;
@@ -28,6 +29,8 @@ namespace TELRAREX
             this.perm = perm;
             this.userAccount = userAccount;
             ap = new APtimer();
+            wk = new work(ap);
+            wk.inital();
             InitializeComponent();
             AddPage("About", () => new aboutMain(this));
         }
