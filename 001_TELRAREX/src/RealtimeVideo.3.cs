@@ -446,7 +446,7 @@ namespace TELRAREX
         {
             // Only devices whose IP is not yet in devicelist are added, both to the list and to
             // the database.
-            var LCselect = new realTime_groups(devicelist);
+            var LCselect = new realTime_groups.realTime_groups(devicelist);
             var sql = "";
             var parameters = new DynamicParameters();
             var paramindex = 0;
@@ -704,6 +704,9 @@ namespace TELRAREX
                         streamWriter_move.Write(Jsonmove);
                     }
                     var httpResponse_move = (HttpWebResponse)request_move.GetResponse();
+                    // Closed at once: left open it holds the second of the two connections net48
+                    // allows per host (the tile's preview holds the first), and the next request hangs.
+                    httpResponse_move.Close();
                 }
             }
             catch (Exception)

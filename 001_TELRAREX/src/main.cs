@@ -29,6 +29,8 @@ namespace TELRAREX
             this.userAccount = userAccount;
             ap = new APtimer();
             InitializeComponent();
+            if (perm == "Admin")
+                AddPage("LC Live", () => new realTimeVideo(this));
             AddPage("About", () => new aboutMain(this));
         }
 
