@@ -22,6 +22,7 @@ namespace TELRAREX.Tests
         public LcLiveTests()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Directory.CreateDirectory(Path.GetDirectoryName(realTimeVideo.dbStr_deviceList.Substring("data source=".Length)));
             Dispose();
             Sql(realTimeVideo.dbStr_deviceList, "CREATE TABLE deviceList (MAC text PRIMARY KEY, deviceName text, groupName text, ip text, authorization text)");
         }
