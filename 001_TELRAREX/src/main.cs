@@ -32,6 +32,8 @@ namespace TELRAREX
             wk = new work(ap);
             wk.inital();
             InitializeComponent();
+            if (perm == "Admin")
+                AddPage("LC Live", () => new realTimeVideo(this));
             AddPage("About", () => new aboutMain(this));
         }
 
