@@ -17,6 +17,7 @@ namespace TELRAREX
         public string Version = Application.ProductVersion;
         public APtimer ap;
         public work wk;
+        public calendar.calendar workScheduleform;
         public bool isDeviceList_Update;
 
         private FlowLayoutPanel menu;
@@ -32,6 +33,7 @@ namespace TELRAREX
             wk = new work(ap);
             wk.inital();
             InitializeComponent();
+            AddPage("Schedule", () => new workScheduleMain(this, wk));
             AddPage("About", () => new aboutMain(this));
         }
 

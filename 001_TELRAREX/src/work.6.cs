@@ -36,7 +36,7 @@ namespace TELRAREX
 						// Rows are appended, so calling inital twice duplicates the schedule.
 						foreach (var item in con.Query(SQLite_scheduleList))
 						{
-							workschedule.Add(new schedulerow() { id = (int)item.id, title = item.tittle, organization = item.organization, group = item.group, device = item.device, department = item.department, event_date = item.event_date, session = item.session, topic = item.topic, level = item.level, audience = item.audience, room = item.room, category = item.category, presenter = item.presenter, section = item.section, description = item.description, action = item.action, start_time = item.start_time, end_time = item.end_time, repeat = item.repeat, step = item.step });
+							workschedule.Add(new schedulerow() { id = (int)item.id, title = item.tittle, organization = item.organization, group = item.group, device = item.device, department = item.department, event_date = item.event_date, session = item.session, topic = item.topic, level = item.level, audience = item.audience, room = item.room, category = item.category, presenter = item.presenter, section = item.section, description = item.description, action = item.action, start_time = item.start_time, end_time = item.end_time, repeat = item.repeat, step = (int)item.step });
 						}
 					}
 				}

@@ -19,21 +19,36 @@ namespace TELRAREX.Tests
     {
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "db-" + Guid.NewGuid().ToString("N"));
 
+        private readonly System.Collections.Generic.List<(FieldInfo, object)> moved = new System.Collections.Generic.List<(FieldInfo, object)>();
+
         public DbFolder()
         {
-            var fields = typeof(SQLLite).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).ToList();
-            string startupDir = Path.Combine(Application.StartupPath, "db");
-            Assert.Equal(startupDir, fields.Single(f => f.Name == "dbDir").GetValue(null));
-            foreach (var f in fields)
-            {
-                f.SetValue(null, ((string)f.GetValue(null)).Replace(startupDir, Dir));
-            }
-
+            Move(typeof(SQLLite));
             SQLLite.initial_deviceList_DB();
             SQLLite.initial_group_DB();
         }
 
-        public void Dispose() => Directory.Delete(Dir, true);
+        /// <summary>
+        /// Points the type's static paths at Dir; Dispose points them back.
+        /// </summary>
+        protected void Move(Type type)
+        {
+            var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).ToList();
+            string startupDir = Path.Combine(Application.StartupPath, "db");
+            Assert.Equal(startupDir, fields.Single(f => f.Name == "dbDir").GetValue(null));
+            foreach (var f in fields)
+            {
+                moved.Add((f, f.GetValue(null)));
+                f.SetValue(null, ((string)f.GetValue(null)).Replace(startupDir, Dir));
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var (f, value) in moved)
+                f.SetValue(null, value);
+            Directory.Delete(Dir, true);
+        }
     }
 
     public class SQLLiteTests : IClassFixture<DbFolder>

@@ -174,7 +174,7 @@ namespace TELRAREX.Tests
         /// Clicks the button with that text in each message box that opens during the action and returns
         /// the boxes' messages (Mono's message box draws its text, keeping it in msgbox_text).
         /// </summary>
-        static string[] Answering(string button, Action action)
+        internal static string[] Answering(string button, Action action)
         {
             var texts = new System.Collections.Generic.List<string>();
             var timer = new Timer { Interval = 50 };

@@ -21,8 +21,8 @@ namespace calendar
         /// </summary>
         private bool overlap_DateTime(dynamic target_range, dynamic database_range)
         {
-            Trace.WriteLine(string.Format("target_range: {0}", target_range));
-            Trace.WriteLine(string.Format("database_range: {0}", database_range));
+            Trace.WriteLine(string.Format("target_range: {0}", (object)target_range));
+            Trace.WriteLine(string.Format("database_range: {0}", (object)database_range));
 
             // Strict comparisons, so ranges that only touch, such as one ending at 10:00 and
             // another starting at 10:00, do not overlap.
@@ -39,8 +39,8 @@ namespace calendar
 
         private bool overlap_TimeSpan(dynamic target_range, dynamic database_range)
         {
-            Trace.WriteLine(string.Format("target_range: {0}", target_range));
-            Trace.WriteLine(string.Format("database_range: {0}", database_range));
+            Trace.WriteLine(string.Format("target_range: {0}", (object)target_range));
+            Trace.WriteLine(string.Format("database_range: {0}", (object)database_range));
 
             // Only the time of day is compared, so 09:00–10:00 on one day overlaps 09:30–11:00 on
             // any other day.
