@@ -24,7 +24,7 @@ namespace TELRAREX.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Directory.CreateDirectory(Path.GetDirectoryName(realTimeVideo.dbStr_deviceList.Substring("data source=".Length)));
             Dispose();
-            Sql(realTimeVideo.dbStr_deviceList, "CREATE TABLE deviceList (MAC text PRIMARY KEY, deviceName text, groupName text, ip text, authorization text)");
+            calendar.SQLLite.initial_deviceList_DB();
         }
 
         /// <summary>Leaves no tables behind, so the program (and other tests) create them with their own schema.</summary>
@@ -35,7 +35,7 @@ namespace TELRAREX.Tests
         }
 
         static void Device(string mac, string ip, string name, string group, string token = "") =>
-            Sql(realTimeVideo.dbStr_deviceList, "INSERT INTO deviceList VALUES (@mac, @name, @group, @ip, @token)", new { mac, name, group, ip, token });
+            Sql(realTimeVideo.dbStr_deviceList, "INSERT INTO deviceList (MAC, deviceName, groupName, ip, authorization) VALUES (@mac, @name, @group, @ip, @token)", new { mac, name, group, ip, token });
 
         static List<string> Sql(string db, string sql, object args = null)
         {
