@@ -117,9 +117,9 @@ namespace TELRAREX
 
                                 // Keeps the status already shown for a known IP. A new IP starts
                                 // as Standby.
-                                if (LC_searchList.ContainsKey(IP))
+                                if (LC_searchList.ContainsKey(MAC))
                                 {
-                                    status_temp = LC_searchList[IP][4];
+                                    status_temp = LC_searchList[MAC][4];
                                 }
                                 else
                                 {
@@ -128,14 +128,14 @@ namespace TELRAREX
                                 
                                 
                                 // Keeps the update progress (index 16) across refreshes.
-                                string progress_temp = LC_searchList.Keys.Contains(IP) ? LC_searchList[IP][16] : "";
+                                string progress_temp = LC_searchList.Keys.Contains(MAC) ? LC_searchList[MAC][16] : "";
                                 lock (deviceList.LC_searchList_Lock)
                                 {
                                     // Entries are keyed by IP, so when rows share an IP the last
                                     // one read wins. Indexes 3 and 8 stay blank when authorization
                                     // is empty. Entries are only added or overwritten here, never
                                     // removed.
-                                    LC_searchList[IP] = new string[] { deviceName, groupName??"", IP, String.IsNullOrEmpty(authorization) ? "" : deviceVersion, status_temp, MAC, 
+                                    LC_searchList[MAC] = new string[] { deviceName, groupName??"", IP, String.IsNullOrEmpty(authorization) ? "" : deviceVersion, status_temp, MAC, 
                                         adminURL, apiURLV, String.IsNullOrEmpty(authorization) ? "" : authorization, deviceVersion, location, 
                                         deviceAccount,devicePassword,recoding,model,devicetype,progress_temp};
                                 }
@@ -182,6 +182,7 @@ namespace TELRAREX
                             }
                             new Thread(delegate ()
                             {
+                                try { RefreshDeviceDetail(s, deviceMAC, DeviceType, deviceIP, Authorization, deviceName, deviceAccount, devicePassword, model).Wait(); } catch (Exception) { }
                             }).Start();
                         }
                         catch (SocketException) 

@@ -585,7 +585,7 @@ namespace TELRAREX
             string mIP = deviceItems[2];
             string mAuthorization = deviceItems[8];
             string mMac = deviceItems[5];
-            var result = device_getData(("http://" + mIP + "/api/system/firmware"), mAuthorization);
+            (JObject response, HttpStatusCode statusCode) result = device_getData(("http://" + mIP + "/api/system/firmware"), mAuthorization);
             // The loop ends only on a 200 or 500 reply, or when the form begins closing. When the
             // form closes, e.Result is never set, so the completed handler receives null.
             while (deviceListFormClosing == false)

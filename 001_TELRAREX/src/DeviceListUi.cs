@@ -25,7 +25,7 @@ namespace TELRAREX
 {
     public partial class deviceList : Form
     {
-        work wk = new work();
+        work wk => form.wk;
         /// <summary>
         /// Set once a bulk reboot, standby or wake-up pass has gone through its whole list.
         /// </summary>

@@ -387,7 +387,7 @@ namespace TELRAREX
 
             // 6 sec delay[Wait for check device status], then reload group
             await Task.Delay(6000);
-            form.groupform.loadGroupList("", false);
+            form.groupform?.loadGroupList("", false);
         }
         private void refreshBtn_MouseDown(object sender, MouseEventArgs e) { refreshBtn.BackgroundImage = Resources.icon_progress_line_status_reset_2_2x; }
         private void refreshBtn_MouseUp(object sender, MouseEventArgs e) { refreshBtn.BackgroundImage = Resources.icon_progress_line_status_reset_2x; }

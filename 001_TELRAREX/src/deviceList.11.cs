@@ -29,7 +29,7 @@ namespace TELRAREX
         /// string: MAC的Key, ex: 00-50-C2-E0-05-1C <br/> 
         /// object: 線程鎖
         /// </summary>
-        public static Dictionary<string, object> lock_ModbusTCP = new Dictionary<string, object>();
+        public static System.Collections.Concurrent.ConcurrentDictionary<string, object> lock_ModbusTCP = new System.Collections.Concurrent.ConcurrentDictionary<string, object>();
 
         /// <summary>
         /// True when the element at index 1 equals groupFilter. The array needs at least two
@@ -197,7 +197,7 @@ namespace TELRAREX
         /// 8 the authorization and 9 the firmware. Only the fields of the given DeviceType are
         /// touched.
         /// </summary>
-        private async void RefreshDeviceDetail(string[] LCData, string deviceMAC, string DeviceType, string deviceIP, string Authorization,
+        private async Task RefreshDeviceDetail(string[] LCData, string deviceMAC, string DeviceType, string deviceIP, string Authorization,
             string deviceName, string deviceAccount, string devicePassword, string model)
         {
             string status = "";
@@ -273,7 +273,7 @@ namespace TELRAREX
                 {
                     log.writelog("Login", deviceName, "Retry Login");
 
-                    Authorization = loginDeviceFunction(null, deviceData, isfirst: false);
+                    Authorization = loginDeviceFunction(null, deviceData, showUserLogin: false);
                     deviceData[8] = Authorization;
                     // An empty string from loginDeviceFunction means the login failed.
                     if (Authorization == "")
@@ -291,7 +291,7 @@ namespace TELRAREX
                 // cleared below.
                 if (firmwareResult.Item2 == HttpStatusCode.Unauthorized)
                 {
-                    Authorization = loginDeviceFunction(null, deviceData, isfirst: false);
+                    Authorization = loginDeviceFunction(null, deviceData, showUserLogin: false);
                     firmwareResult = await Task.Factory.StartNew(() => device_getData("http://" + deviceIP + "/api/system/firmware", Authorization));
                 }
 

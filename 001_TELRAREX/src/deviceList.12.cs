@@ -125,7 +125,7 @@ namespace TELRAREX
                     // since Invoke needs a created handle.
                     Thread.Sleep(6000);
 
-                    if (form.groupform.IsHandleCreated)
+                    if (form.groupform?.IsHandleCreated == true)
                     {
                         form.groupform.Invoke(new MethodInvoker(
                             delegate ()

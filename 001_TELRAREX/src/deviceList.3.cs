@@ -71,13 +71,13 @@ namespace TELRAREX
 
                 if (string.IsNullOrEmpty(DeviceFilter))
                 {
-                    LCData = LC_searchList.Select(lc => lc.Value).ToList();
+                    LCData = LC_searchList.Where(lc => groupFilter == "" || uk(lc)).Select(lc => lc.Value).ToList();
                 }
                 else
                 {
                     // The search button lowercases DeviceFilter and each field is lowercased here,
                     // so matching ignores case. Element 10 can be null, so it falls back to empty.
-                    LCData = (from w in LC_searchList
+                    LCData = (from w in LC_searchList.Where(lc => groupFilter == "" || uk(lc))
                               where w.Value[1].ToLower().Contains(DeviceFilter) || w.Value[0].ToLower().Contains(DeviceFilter) || w.Value[2].ToLower().Contains(DeviceFilter) || (w.Value[10] ?? "").ToLower().Contains(DeviceFilter)
                               select w).Select(lc => lc.Value).ToList();
 
@@ -310,16 +310,16 @@ namespace TELRAREX
                         {
                             MAC = _deviceMAC,
                             deviceName = LCData[i][0],
-                            groupName = LCData[i][10],
-                            ip = LCData[i][1],
-                            authorization = LCData[i][2],
-                            AdminUrl = LCData[i][8],
-                            ApiUrl = LCData[i][6],
-                            deviceVersion = LCData[i][7],
-                            deviceAccount = LCData[i][9],
-                            devicePassword = LCData[i][11],
-                            DeviceType = LCData[i][12],
-                            Model = LCData[i][15],
+                            groupName = LCData[i][1],
+                            ip = LCData[i][2],
+                            authorization = LCData[i][8],
+                            AdminUrl = LCData[i][6],
+                            ApiUrl = LCData[i][7],
+                            deviceVersion = LCData[i][9],
+                            deviceAccount = LCData[i][11],
+                            devicePassword = LCData[i][12],
+                            DeviceType = LCData[i][15],
+                            Model = LCData[i][14],
                             extraInfo = LCData[i][14],
                             status = LCData[i][4]
                         };
@@ -467,7 +467,7 @@ namespace TELRAREX
                                 {
                                     // Not awaited, so the rename handler carries on while the
                                     // reboot request is in progress.
-                                    device_reboot($"http://{_deviceIP}/api/system/reboot", _deviceAdminUrl).ConfigureAwait(false);
+                                    Task.Run(() => device_reboot($"http://{_deviceIP}/api/system/reboot", _deviceAdminUrl));
                                 }
                                 else if (updateHostnameResult.Item2 == HttpStatusCode.Unauthorized)
                                 {
@@ -486,7 +486,7 @@ namespace TELRAREX
                                     if (updateHostnameResult.Item2 == HttpStatusCode.OK)
                                     {
                                         log.writelog("sucess", loginUserName, "devicelist change hostname MAC:" + deviceMAC);
-                                        device_reboot($"http://{_deviceIP}/api/system/reboot", _deviceAdminUrl).ConfigureAwait(false);
+                                        Task.Run(() => device_reboot($"http://{_deviceIP}/api/system/reboot", _deviceAdminUrl));
                                     }
                                     else
                                     {

@@ -136,9 +136,9 @@ namespace TELRAREX
 
                     }
 
-                    form.groupform.loadGroupList("");
+                    form.groupform?.loadGroupList("");
                     form.isDeviceList_Update = true;
-                    form.workScheduleform.Form1_Load(null, null);
+                    form.workScheduleform?.Form1_Load(null, null);
 
                     break;
                 case "CleanErrorMessage":
@@ -155,7 +155,7 @@ namespace TELRAREX
                 case "Join the Group":
                     new TELRAREX.DeviceList.Actions.JoinGroup(loginList, this).ShowDialog();
 
-                     form.groupform.loadGroupList("");
+                     form.groupform?.loadGroupList("");
                      form.isDeviceList_Update = true;
 
                     break;
@@ -199,7 +199,7 @@ namespace TELRAREX
                     firmwareVersion = deviceList[8];
                 }
 
-                if (String.IsNullOrEmpty(devicename) || String.IsNullOrEmpty(IP))
+                if (String.IsNullOrEmpty(IP))
                     return String.Empty;
 
                 lock (SQLLite.dbLock_deviceList)
@@ -377,7 +377,7 @@ namespace TELRAREX
             }
         }
 
-        private (JObject, HttpStatusCode) device_getData(string url, string authorization)
+        private (JObject deviceDataContent, HttpStatusCode deviceHttpResponse) device_getData(string url, string authorization)
         {
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
             httpWebRequest.ContentType = "application/json";
@@ -490,7 +490,7 @@ namespace TELRAREX
             }
         }
 
-        private (JObject, HttpStatusCode) device_upgreadeFW(string url, string authorization, byte[] upgreadeBytes)
+        private (JObject response, HttpStatusCode statusCode) device_upgreadeFW(string url, string authorization, byte[] upgreadeBytes)
         {
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
             httpWebRequest.ContentType = "application/octet-stream";
@@ -503,7 +503,7 @@ namespace TELRAREX
             return httpresplnseSubFunction1(httpWebRequest);
         }
 
-        private (JObject, HttpStatusCode) device_reboot(string url, string authorization)
+        private (JObject deviceDataContent, HttpStatusCode deviceHttpResponse) device_reboot(string url, string authorization)
         {
             HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
             httpWebRequest.Method = "POST";

@@ -16,7 +16,11 @@ namespace TELRAREX
         public string userAccount;
         public string Version = Application.ProductVersion;
         public APtimer ap;
+        public work wk;
         public bool isDeviceList_Update;
+        public deviceList deviceListform;
+        public group groupform;
+        public workScheduleMain workScheduleform;
 
         private FlowLayoutPanel menu;
         private Panel container;
@@ -28,7 +32,10 @@ namespace TELRAREX
             this.perm = perm;
             this.userAccount = userAccount;
             ap = new APtimer();
+            wk = new work(ap);
+            wk.inital();
             InitializeComponent();
+            AddPage("Device", () => deviceListform ??= new deviceList(this, ""));
             AddPage("About", () => new aboutMain(this));
         }
 
@@ -79,12 +86,15 @@ namespace TELRAREX
         }
 
         /// <summary>
-        /// Keeps one page at a time: the previous one is closed before the new one is embedded.
+        /// Keeps one page at a time: the previous one is closed before the new one is embedded,
+        /// but the device list, which other pages read, is only hidden.
         /// </summary>
         private void openChildFormInPanel(Form childForm)
         {
-            if (activeForm != null)
+            if (activeForm != null && activeForm != deviceListform)
                 activeForm.Close();
+            else
+                activeForm?.Hide();
             activeForm = childForm;
             childForm.TopLevel = false;
             childForm.FormBorderStyle = FormBorderStyle.None;
@@ -102,6 +112,8 @@ namespace TELRAREX
         {
             if (activeForm != null)
                 activeForm.Close();
+            if (deviceListform != null && deviceListform != activeForm)
+                deviceListform.Close();
             if (isLogout)
                 login.Show();
             else

@@ -88,6 +88,7 @@ namespace TELRAREX.DeviceList.Actions
 			}
 			// read csv
 			this._Read_Csv( path: in file_path, data: out System.Collections.Generic.IEnumerable<CsvData> csvdata );
+			this.Save_Data_To_Database( csvdata );
 		}
 		private void _Select_Path( out string path )
 		{
@@ -110,15 +111,20 @@ namespace TELRAREX.DeviceList.Actions
 			// With a header record, CsvHelper matches columns to CsvData properties by name, so
 			// headers must read exactly "name", "ip_Address" and so on. InvariantCulture keeps
 			// parsing the same on every machine culture.
-			CsvConfiguration? config = new( CultureInfo.InvariantCulture, null ) { HasHeaderRecord = true };
+			CsvConfiguration? config = new( CultureInfo.InvariantCulture ) { HasHeaderRecord = true };
 			using StreamReader ? reader = new( path );
 			using CsvReader? csv = new( reader, configuration: config );
 			// GetRecords reads lazily, so the rows must be enumerated before this method returns
 			// and the reader is disposed.
-			data = csv.GetRecords<CsvData>();
+			data = csv.GetRecords<CsvData>().ToList();
 		}
 		private void Save_Data_To_Database(System.Collections.Generic.IEnumerable<CsvData> data)
 		{
+			// Each row is saved as save_Button_Click saves the form's fields.
+			foreach ( CsvData d in data )
+			{
+				SQLLite.Update_Value( new { mac = GetMac.Mac( d.ip_Address ), name = d.name, group = d.group ?? "", ip = d.ip_Address, rtsp = "", vm_url = "http://" + d.ip_Address + "/en/login.html", location = d.location ?? "", location_note = "", username = d.username, password = d.password } );
+			}
 		}
 		private void Export_csv_data(string path = "./test.csv")
 		{

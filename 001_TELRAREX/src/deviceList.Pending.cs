@@ -1,0 +1,125 @@
+using System.Net.Sockets;
+
+// What the device list calls that other issues write. The small, obvious members have their
+// behaviour; the others are placeholders that report failure, each to be replaced (and removed
+// from here) by the issue named beside it.
+namespace TELRAREX
+{
+    public partial class deviceList
+    {
+        #region issue 7: LC recorder controls
+        /// <summary>Sends a TCP command to one device; "OK" when it acknowledges (byte 4 = 0x06).</summary>
+        private Task<string> ModbusCommand(byte[] command, string deviceMAC)
+        {
+            string deviceIP = LC_searchList[deviceMAC][2];
+            return Task.Run(() =>
+            {
+                lock (lock_ModbusTCP.GetOrAdd(deviceMAC, new object()))
+                {
+                    var (sent, reply) = commendToDevice_ModbusTCP(deviceIP, command);
+                    return sent && reply.Length > 4 && reply[4] == 0x06 ? "OK" : "Error";
+                }
+            });
+        }
+
+        private void SendModbusCommand(byte[] command, string deviceIP, string deviceMAC)
+        {
+            ExecuteDataControlCommand(deviceIP, command, deviceMAC, LC_searchList.ContainsKey(deviceMAC) ? LC_searchList[deviceMAC][0] : "");
+        }
+
+        private void controls_ModbusCommand(byte[] command) => Group_Controls_Modbus_Command(command, checkList);
+
+        /// <summary>Syncs the devices gathered in controls_List, then empties it.</summary>
+        private void controls_syncTime()
+        {
+            Group_Controls_SyncTime(controls_List.ToList());
+            controls_List.Clear();
+        }
+
+        private void controls_serviceData() => Group_Controls_ServiceData(checkList);
+
+        private void controls_factoryReset() => Group_Controls_Factory_Reset(checkList);
+        #endregion
+
+        #region issue 9: firmware (placeholders: no firmware catalogue, so no version is marked)
+        private string Check_Firmware_Information(string version) => "";
+
+        private bool Check_Firmware_Information_Contains(string version) => false;
+
+        private string Get_Firmware_Update_DownloadLink(string version) => "";
+
+        private void Check_Firmware_Update() { }
+
+        private void ThreadUpgradeLabel(bool show) { }
+        #endregion
+
+        #region issue 15: software update (placeholder: never reports a newer version)
+        private bool Check_Software_Update() => false;
+        #endregion
+    }
+
+    /// <summary>Placeholder until issue 10 writes the group page.</summary>
+    public partial class group : Form
+    {
+        public group(main form, deviceList devicelist) { }
+
+        public void loadGroupList(string filter, bool x = true) { }
+
+        public void GroupUpgradeStart() { }
+
+        public void GroupUpgradeEnd() { }
+    }
+
+    /// <summary>Placeholder until issue 11 brings in the schedule page.</summary>
+    public partial class workScheduleMain
+    {
+        public void Form1_Load(object sender, EventArgs e) { }
+    }
+
+    #region issue 8: camera details (placeholders)
+    public static class OnvifDevice
+    {
+        public static Dictionary<string, string> GetDeviceDetails(Uri uri, string account, string password, string ip) => throw new NotImplementedException("issue 8");
+    }
+
+    public class NDI
+    {
+        public static Task<string> Find_Model(string ip, string account, string password) => Task.FromResult("");
+
+        public Task<string> Find_Firmware(string ip, string model, string account, string password) => Task.FromResult("");
+    }
+
+    public class DeviceListStatus
+    {
+        public Task<bool> Device_Status(string ip, string name, string account, string password) => Task.FromResult(false);
+    }
+    #endregion
+}
+
+namespace TELRAREX.DeviceList.Controls
+{
+    #region issue 8: camera controls (placeholders: report failure)
+    internal class Reboot
+    {
+        public Task<string> Reboot_GS(string a, string b, string ip, string model, string type) => Task.FromResult("Error");
+    }
+
+    class SyncTime
+    {
+        public static Task<string> Sync(string ip, string name, string sessionToken, string refreshToken, string type) => Task.FromResult("Error");
+    }
+
+    class FactoryReset
+    {
+        public static Task<string> Reset(string ip, string name, string sessionToken, string refreshToken, string type) => Task.FromResult("Error");
+    }
+    #endregion
+
+    /// <summary>Placeholder until issue 9: camera firmware update reports failure.</summary>
+    class FirmwareUpdate
+    {
+        public Task<string> Firmware_Update_GS(string name, string ip, string path, string firmware, string account, string password, string model) => Task.FromResult("Error");
+
+        public Task<string> Check_Update_GS(string name, string ip, string firmware, string model, string account, string password) => Task.FromResult("Error");
+    }
+}
