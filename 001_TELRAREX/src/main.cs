@@ -19,6 +19,8 @@ namespace TELRAREX
         public work wk;
         public calendar.calendar workScheduleform;
         public bool isDeviceList_Update;
+        public deviceList deviceListform;
+        public group groupform;
 
         private FlowLayoutPanel menu;
         private Panel container;
@@ -33,9 +35,12 @@ namespace TELRAREX
             wk = new work(ap);
             wk.inital();
             InitializeComponent();
+            AddPage("Device", () => deviceListform ??= new deviceList(this, ""));
+            AddPage("Group", () => new deviceManageMain(this, ap, "Group"));
             AddPage("Schedule", () => new workScheduleMain(this, wk));
             if (perm == "Admin")
                 AddPage("LC Live", () => new realTimeVideo(this));
+            AddPage("System", () => new deviceManageMain(this, ap, "System"));
             AddPage("About", () => new aboutMain(this));
         }
 
@@ -87,12 +92,15 @@ namespace TELRAREX
         }
 
         /// <summary>
-        /// Keeps one page at a time: the previous one is closed before the new one is embedded.
+        /// Keeps one page at a time: the previous one is closed before the new one is embedded,
+        /// but the device list, which other pages read, is only hidden.
         /// </summary>
         private void openChildFormInPanel(Form childForm)
         {
-            if (activeForm != null)
+            if (activeForm != null && activeForm != deviceListform)
                 activeForm.Close();
+            else
+                activeForm?.Hide();
             activeForm = childForm;
             childForm.TopLevel = false;
             childForm.FormBorderStyle = FormBorderStyle.None;
@@ -110,6 +118,8 @@ namespace TELRAREX
         {
             if (activeForm != null)
                 activeForm.Close();
+            if (deviceListform != null && deviceListform != activeForm)
+                deviceListform.Close();
             if (isLogout)
                 login.Show();
             else
