@@ -59,7 +59,7 @@ namespace TELRAREX
         string deviceList_status_WakeupFailed;
         string deviceList_controls_pleaseLogin;
 
-        ModbudTCPCommands TCPCommandArray = new ModbudTCPCommands();
+        internal ModbudTCPCommands TCPCommandArray = new ModbudTCPCommands();
         /// <summary>
         /// Static, so one lock is shared by every deviceList form. Slot writes take it; the slot
         /// reads in the group commands do not.

@@ -140,7 +140,7 @@ namespace TELRAREX
                                     if (LC_controls_upgradeMasterFW(devicemac, device_filePath[devicemac]) == "OK")
                                     {
                                         lock (LC_searchList_Lock) { LC_searchList[devicemac][4] = "ready"; };
-                                        CheckCameraStillUpdate(mac_List);
+                                        CheckGroupStillUpdate(mac_List);
                                         NeedGetStatus = true;
                                     }
                                     else
@@ -149,6 +149,7 @@ namespace TELRAREX
                                         {
                                             LC_searchList[devicemac][16] = deviceList_status_UpdateFW_Error;
                                         }
+                                        CheckGroupStillUpdate(mac_List);
                                     }
                                 }
                                 else
@@ -352,6 +353,7 @@ namespace TELRAREX
 
                     // Waits 6 s so the status refresh can run before the group list reloads.
                     Thread.Sleep(6000);
+                    if (form.groupform?.IsHandleCreated == true)
                     form.groupform.Invoke((MethodInvoker)(() =>
                     {
                         form.groupform.loadGroupList("", false);

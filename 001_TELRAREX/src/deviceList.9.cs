@@ -475,7 +475,7 @@ namespace TELRAREX
                 string Authorization = device_info[8];
                 string device_macb = device_info[5];
                 // Only devices still ticked in LC_selectList are logged as import targets.
-                if (LC_selectList[device_macb])
+                if (LC_selectList.TryGetValue(device_macb, out bool ticked) && ticked)
                 {
                     mac_List_2.Add(device_macb);
                     log.writelog("Message", loginUserName, $"devicelist Import device data MAC:{device_macb}");

@@ -57,19 +57,6 @@ namespace TELRAREX
         private bool Check_Software_Update() => false;
         #endregion
     }
-
-    /// <summary>Placeholder until issue 10 writes the group page.</summary>
-    public partial class group : Form
-    {
-        public group(main form, deviceList devicelist) { }
-
-        public void loadGroupList(string filter, bool x = true) { }
-
-        public void GroupUpgradeStart() { }
-
-        public void GroupUpgradeEnd() { }
-    }
-
 }
 
 namespace TELRAREX.DeviceList.Controls

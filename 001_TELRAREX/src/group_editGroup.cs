@@ -220,7 +220,7 @@ namespace TELRAREX
         {
             try
             {
-                while (this.bw_UpdateStatus != null)
+                while (!this.bw_UpdateStatus.CancellationPending)
                 {
 
                     foreach (DataGridViewRow device in gv_groupDevice.Rows)
@@ -488,6 +488,7 @@ namespace TELRAREX
 
             bw_searchDevice.WorkerReportsProgress = true;
             bw_searchDevice.WorkerSupportsCancellation = true;
+            bw_searchDevice.DoWork += new DoWorkEventHandler(searcgDevice_background_DoWork);
             bw_searchDevice.ProgressChanged += new ProgressChangedEventHandler(searcgDevice_background_ProgressChanged);
 
             bw_UpdateUI.WorkerReportsProgress = true;
@@ -501,6 +502,7 @@ namespace TELRAREX
 
             bw_UpdateStatus.WorkerReportsProgress = true;
             bw_UpdateStatus.WorkerSupportsCancellation = true;
+            bw_UpdateStatus.DoWork += new DoWorkEventHandler(bw_UpdateStatus_background_DoWork);
             if (!bw_UpdateStatus.IsBusy == true)
             {
                 bw_UpdateStatus.RunWorkerAsync();
@@ -713,7 +715,7 @@ namespace TELRAREX
 
         private void bw_UpdateUI_background_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (this.bw_UpdateUI != null)
+            while (!this.bw_UpdateUI.CancellationPending)
             {
                 try
                 {
@@ -1327,7 +1329,9 @@ namespace TELRAREX
 
         private void group_editGroup_FormClosed(object sender, FormClosedEventArgs e)
         {
-
+            this.searchingDevice = false;
+            this.bw_UpdateUI.CancelAsync();
+            this.bw_UpdateStatus.CancelAsync();
         }
 
         #endregion
@@ -1342,10 +1346,14 @@ namespace TELRAREX
 
         private void bt_canael_Click(object sender, EventArgs e)
         {
+            this.Close();
         }
 
         private void bt_ok_Click(object sender, EventArgs e)
         {
+            saveGroupList();
+            if (this.selectGroupName == tb_groupName.Text)
+                this.Close();
         }
         #endregion
 

@@ -78,7 +78,7 @@ namespace DeviceStandIn
         static Response Description()
         {
             lock (Device.Lock)
-                return Response.Json(200, new { Name = D.Hostname, IP = D.Address, MAC = D.Mac, Model = D.Model, DeviceVersion = D.Firmware, ApiUrl = $"http://{D.Address}/api" });
+                return Response.Json(200, new { Name = D.Hostname, IP = D.Address, MAC = D.Mac, Model = D.Model, DeviceVersion = D.Firmware, AdminUrl = $"http://{D.Address}/#/", ApiUrl = $"http://{D.Address}/api" });
         }
 
         /// <summary>Body {"authorization": base64("account:password"), "keep_login": 0} (also "Authorization").</summary>
