@@ -218,7 +218,7 @@ namespace TELRAREX.Tests
         private static void Press(Form form, string button) => Ui.Get<Button>(form, button).PerformClick();
 
         /// <summary>Mono's file dialog: types the path and presses Open.</summary>
-        private static void ChooseFile(Form dialog, string path)
+        internal static void ChooseFile(Form dialog, string path)
         {
             var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
             T Part<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
@@ -518,20 +518,21 @@ namespace TELRAREX.Tests
     /// </summary>
     public static class SearchInNamespace
     {
-        internal static string[] RunChild()
+        internal static string[] RunChild(string entry = "TELRAREX.Tests.SearchInNamespace.Run")
         {
             string dir = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             try
             {
                 string bin = Path.GetDirectoryName(typeof(SearchInNamespace).Assembly.Location);
-                File.WriteAllText(Path.Combine(dir, "launch.cs"), "class Launch { static int Main() { return TELRAREX.Tests.SearchInNamespace.Run(); } }");
+                File.WriteAllText(Path.Combine(dir, "launch.cs"), "class Launch { static int Main() { return " + entry + "(); } }");
                 Run("mcs", $"-r:\"{typeof(SearchInNamespace).Assembly.Location}\" -out:\"{dir}/launch.exe\" \"{dir}/launch.cs\"", dir, bin, 60);
                 // Mono reads an interface's flags and state from /sys, so the child mounts a /sys
                 // of its namespace, where lo's flags show multicast; the kernel reports lo's
                 // state as "unknown" (Windows reports loopback up), so that one file reads "up".
+                // A multicast route on lo (from 127.0.0.1) serves sockets that join and send on any interface.
                 File.WriteAllText(Path.Combine(dir, "operstate"), "up\n");
-                string output = Run("unshare", $"-n -m sh -c \"ip link set lo up && ip link set lo multicast on && mount -t sysfs sysfs /sys && mount --bind '{dir}/operstate' /sys/class/net/lo/operstate && exec mono '{dir}/launch.exe'\"", dir, bin, 90);
+                string output = Run("unshare", $"-n -m sh -c \"ip link set lo up && ip link set lo multicast on && ip route add 224.0.0.0/4 dev lo src 127.0.0.1 && mount -t sysfs sysfs /sys && mount --bind '{dir}/operstate' /sys/class/net/lo/operstate && exec mono '{dir}/launch.exe'\"", dir, bin, 90);
                 return output.Split('\n');
             }
             finally
