@@ -263,7 +263,7 @@ namespace TELRAREX
             else
             {
                 WebClient wc = new WebClient();
-                wc.DownloadFile(url, FilePath + "\\" + Path.GetFileName(url));
+                wc.DownloadFile(url, Path.Combine(FilePath, Path.GetFileName(url)));
             }
 
             var result1 = await Task.Factory.StartNew(() =>
@@ -297,7 +297,7 @@ namespace TELRAREX
             else
             {
                 WebClient wc = new WebClient();
-                wc.DownloadFile(url1, FilePath + "\\" + Path.GetFileName(url1));
+                wc.DownloadFile(url1, Path.Combine(FilePath, Path.GetFileName(url1)));
             }
 
 
@@ -332,7 +332,7 @@ namespace TELRAREX
             else
             {
                 WebClient wc = new WebClient();
-                wc.DownloadFile(url2, FilePath + "\\" + Path.GetFileName(url2));
+                wc.DownloadFile(url2, Path.Combine(FilePath, Path.GetFileName(url2)));
             }
 
             return true;

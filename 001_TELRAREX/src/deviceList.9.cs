@@ -421,7 +421,7 @@ namespace TELRAREX
                         {
                             // Non-LC export writes <folder>\<alias without colons>_<time
                             // stamp>.bin. Only the result "Complete" counts as success.
-                            Task<string> AchiveLog = new ProfileSave().Profile_Save_GS(model, ip, filepath + "\\" + savefilename + ".bin", username, sessionToken, refreshToken);
+                            Task<string> AchiveLog = new ProfileSave().Profile_Save_GS(model, ip, Path.Combine(filepath, savefilename + ".bin"), username, sessionToken, refreshToken);
                             await AchiveLog;
 
                             if (AchiveLog.Result != "Complete")
