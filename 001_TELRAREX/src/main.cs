@@ -36,6 +36,7 @@ namespace TELRAREX
             wk.inital();
             InitializeComponent();
             AddPage("Device", () => deviceListform ??= new deviceList(this, ""));
+            AddPage("Real-time", () => new RealTime.RealTime(this, LoadedDeviceList()));
             AddPage("Group", () => new deviceManageMain(this, ap, "Group"));
             AddPage("Schedule", () => new workScheduleMain(this, wk));
             if (perm == "Admin")
@@ -82,6 +83,17 @@ namespace TELRAREX
             {
                 return ex.Message;
             }
+        }
+
+        /// <summary>
+        /// The real-time page reads the device list's LC_searchList, which the list fills when it
+        /// first loads, so a list not opened yet is opened first (the page then hides it).
+        /// </summary>
+        private deviceList LoadedDeviceList()
+        {
+            if (deviceListform == null)
+                openChildFormInPanel(deviceListform = new deviceList(this, ""));
+            return deviceListform;
         }
 
         private void AddPage(string name, Func<Form> page)
