@@ -643,6 +643,14 @@ namespace TELRAREX
             }
         }
 
+        // 儲存的版本是否比執行中的程式新: the stored version against this program's file version
+        // (the one About shows), compared as versions; a missing or unparsable one is not newer.
+        private bool Check_Software_Update()
+        {
+            new SoftwareInformation().Get_Software_Information().TryGetValue("Version", out string stored);
+            return Version.TryParse(stored, out Version newer) && newer > new Version(FileVersionInfo.GetVersionInfo(typeof(deviceList).Assembly.Location).FileVersion);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)

@@ -52,10 +52,6 @@ namespace TELRAREX
 
         private void ThreadUpgradeLabel(bool show) { }
         #endregion
-
-        #region issue 15: software update (placeholder: never reports a newer version)
-        private bool Check_Software_Update() => false;
-        #endregion
     }
 
     /// <summary>Placeholder until issue 10 writes the group page.</summary>
