@@ -18,10 +18,6 @@ namespace TELRAREX
 
         private void ThreadUpgradeLabel(bool show) { }
         #endregion
-
-        #region issue 15: software update (placeholder: never reports a newer version)
-        private bool Check_Software_Update() => false;
-        #endregion
     }
 }
 
