@@ -29,9 +29,6 @@ namespace TELRAREX.Tests
         public LcControlTests(DeviceStandIns devices)
         {
             this.devices = devices;
-            // commendToDevice_ModbusTCP waits 500 ms for BeginConnect, whose completion needs a
-            // pool thread; the page keeps pool threads blocked, and Mono adds threads slowly.
-            System.Threading.ThreadPool.SetMinThreads(32, 32);
         }
 
         public void Dispose()

@@ -27,10 +27,6 @@ namespace TELRAREX.Tests
         public RealTimeTests()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            // Each tile holds a pool thread for up to 5 s while it waits for its stream, and the
-            // device list's workers hold three more; the stand-in player's connect also completes
-            // on the pool, so the pool starts with room for them.
-            ThreadPool.SetMinThreads(32, 32);
         }
 
         public void Dispose()

@@ -6,6 +6,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace TELRAREX.Tests
 {
     /// <summary>
@@ -13,6 +19,13 @@ namespace TELRAREX.Tests
     /// </summary>
     static class Ui
     {
+        /// <summary>
+        /// The pages' background workers hold pool threads for as long as they live, and Mono adds pool
+        /// threads slowly; every test starts with room for them.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void RoomInThePool() => System.Threading.ThreadPool.SetMinThreads(64, 64);
+
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static T Get<T>(object owner, string name) =>
