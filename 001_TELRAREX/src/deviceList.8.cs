@@ -104,9 +104,12 @@ namespace TELRAREX
                                     LC_searchList.Remove(MAC);
                             }
 
-                            lock (LC_searchList_Lock)
+                            // Mended: the database lock first, then the list lock, the order
+                            // bw_UpdateLCData takes them in; the other order could deadlock the UI
+                            // thread with that worker.
+                            lock (SQLLite.dbLock_deviceList)
                             {
-                                lock (SQLLite.dbLock_deviceList)
+                                lock (LC_searchList_Lock)
                                 {
                                     using (IDbConnection cnn = new SQLiteConnection(SQLLite.dbStr_deviceList))
                                     {

@@ -17,7 +17,7 @@ namespace TELRAREX.Tests
 {
     /// <summary>
     /// Device stand-ins (stubs/DeviceStandIn, built with the tests) on 127.0.6.x, stopped when the
-    /// test class ends.
+    /// test ends.
     /// </summary>
     public class DeviceStandIns : IDisposable
     {
@@ -75,7 +75,7 @@ namespace TELRAREX.Tests
     }
 
     /// <summary>
-    /// The databases of SQLLite and work live beside the executable; a test moves them to a
+    /// The databases of SQLLite, work and realTimeVideo live beside the executable; a test moves them to a
     /// folder of its own (with the tables work.inital makes) and puts the paths back at the end.
     /// </summary>
     public sealed class PageDb : IDisposable
@@ -85,7 +85,7 @@ namespace TELRAREX.Tests
 
         public PageDb()
         {
-            foreach (var type in new[] { typeof(SQLLite), typeof(work) })
+            foreach (var type in new[] { typeof(SQLLite), typeof(work), typeof(realTimeVideo) })
             {
                 var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).ToList();
                 string dbDir = (string)fields.Single(f => f.Name == "dbDir").GetValue(null);
@@ -111,17 +111,24 @@ namespace TELRAREX.Tests
     /// <summary>
     /// The device list page (issue 6) as main's Device entry opens it, against the device stand-in.
     /// </summary>
-    public class DeviceListTests : IClassFixture<DeviceStandIns>, IDisposable
+    public class DeviceListTests : IDisposable
     {
-        private readonly DeviceStandIns devices;
+        private readonly DeviceStandIns devices = new DeviceStandIns();
         private readonly PageDb db = new PageDb();
         private main window;
 
-        public DeviceListTests(DeviceStandIns devices) => this.devices = devices;
+        public DeviceListTests() => Ui.PostsHere();
 
+        /// <summary>
+        /// The page's refresh worker has stopped before the database paths go back: a refresh
+        /// writes the listed devices to the table the paths name.
+        /// </summary>
         public void Dispose()
         {
             window?.Close();
+            if (window?.deviceListform != null)
+                Wait(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(window.deviceListform, "bw_UpdateUI").IsBusy);
+            devices.Dispose();
             db.Dispose();
         }
 

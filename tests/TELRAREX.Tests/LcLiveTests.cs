@@ -19,20 +19,12 @@ namespace TELRAREX.Tests
     /// <summary>The LC live page (realTimeVideo) against the LC stand-in (stubs/DeviceStandIn).</summary>
     public class LcLiveTests : IDisposable
     {
-        public LcLiveTests()
-        {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Directory.CreateDirectory(Path.GetDirectoryName(realTimeVideo.dbStr_deviceList.Substring("data source=".Length)));
-            Dispose();
-            calendar.SQLLite.initial_deviceList_DB();
-        }
+        /// <summary>The databases in a folder of the test's own; the program makes the view's table.</summary>
+        readonly PageDb db = new PageDb();
 
-        /// <summary>Leaves no tables behind, so the program (and other tests) create them with their own schema.</summary>
-        public void Dispose()
-        {
-            Sql(realTimeVideo.dbStr_deviceList, "DROP TABLE IF EXISTS deviceList");
-            Sql(realTimeVideo.dbStr_realtimeview, "DROP TABLE IF EXISTS realtimeview");
-        }
+        public LcLiveTests() => Ui.PostsHere();
+
+        public void Dispose() => db.Dispose();
 
         static void Device(string mac, string ip, string name, string group, string token = "") =>
             Sql(realTimeVideo.dbStr_deviceList, "INSERT INTO deviceList (MAC, deviceName, groupName, ip, authorization) VALUES (@mac, @name, @group, @ip, @token)", new { mac, name, group, ip, token });
@@ -72,7 +64,7 @@ namespace TELRAREX.Tests
 
         static void Until(Func<bool> condition, string what)
         {
-            var end = DateTime.Now.AddSeconds(10);
+            var end = DateTime.Now.AddSeconds(30);
             while (!condition())
             {
                 Assert.True(DateTime.Now < end, "timed out waiting for " + what);

@@ -24,6 +24,21 @@ namespace TELRAREX.Tests
         public static void Click(object owner, string control) => Click(Get<Control>(owner, control));
 
         /// <summary>
+        /// Mono's WindowsFormsSynchronizationContext hands every Post to one control, made on the
+        /// first thread that used the class, while xunit runs each test on whichever pool thread is
+        /// free and a test pumps only its own thread's messages: a BackgroundWorker's progress, a
+        /// decoder's frames or an await's continuation never reached a test on another thread.
+        /// This makes that control on the calling test's thread.
+        /// </summary>
+        public static void PostsHere()
+        {
+            var here = new Control();
+            here.CreateControl();
+            typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", Any).SetValue(null, here);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+        }
+
+        /// <summary>
         /// Runs an action that may show message boxes; each one is closed as it opens, and its text is returned.
         /// </summary>
         public static string[] Dismissing(Action action)
