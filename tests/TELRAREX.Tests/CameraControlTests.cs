@@ -21,19 +21,8 @@ namespace TELRAREX.Tests
         readonly Process process;
         readonly StringBuilder log = new StringBuilder();
 
-        public StandInCamera()
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "TELRAREX.slnx")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            string exe = Path.Combine(root, "stubs/DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe");
-            process = Process.Start(new ProcessStartInfo("mono", $"{exe} {Ip} camera CAM-1 AA:BB:CC:DD:EE:04 admin pw VC-A51P VCAO0123 --reboot-seconds=1")
-            { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-            var ready = new ManualResetEventSlim();
-            process.OutputDataReceived += (s, e) => { lock (log) log.AppendLine(e.Data); if (e.Data == "ready") ready.Set(); };
-            process.BeginOutputReadLine();
-            Assert.True(ready.Wait(20000), "the stand-in camera did not start: " + exe);
-        }
+        public StandInCamera() =>
+            process = Ui.StandIn($"{Ip} camera CAM-1 AA:BB:CC:DD:EE:04 admin pw VC-A51P VCAO0123 --reboot-seconds=1", line => { lock (log) log.AppendLine(line); });
 
         /// <summary>The state, after setting the given fields (JSON) when there are some.</summary>
         public JObject State(string set = null)
@@ -55,11 +44,7 @@ namespace TELRAREX.Tests
             Assert.Fail("the camera did not come back");
         }
 
-        public void Dispose()
-        {
-            process.StandardInput.Close();
-            if (!process.WaitForExit(5000)) process.Kill();
-        }
+        public void Dispose() => Ui.Stop(process);
     }
 
     public class CameraControlTests : IClassFixture<StandInCamera>

@@ -21,35 +21,14 @@ namespace TELRAREX.Tests
     /// </summary>
     public class DeviceStandIns : IDisposable
     {
-        public static readonly string Repo = FindRepo();
         private readonly List<Process> running = new List<Process>();
 
-        private static string FindRepo()
-        {
-            var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(DeviceStandIns).Assembly.Location));
-            while (!File.Exists(Path.Combine(dir.FullName, "TELRAREX.slnx")))
-                dir = dir.Parent;
-            return dir.FullName;
-        }
+        public void Start(string ip, string name, string mac, string account = "admin", string password = "admin") =>
+            running.Add(Launch(ip, name, mac, account, password));
 
-        public void Start(string ip, string name, string mac, string account = "admin", string password = "admin")
-        {
-            lock (running) running.Add(Launch(ip, name, mac, account, password));
-        }
-
-        /// <summary>An LC stand-in; returns once it prints "ready".</summary>
-        public static Process Launch(string ip, string name, string mac, string account, string password)
-        {
-            string exe = Path.Combine(Repo, "stubs", "DeviceStandIn", "bin", "Debug", "net48", "DeviceStandIn.exe");
-            var p = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{exe}\" {ip} LC {name} {mac} {account} {password} --reboot-seconds=2") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true } };
-            var ready = new ManualResetEventSlim();
-            p.OutputDataReceived += (s, e) => { if (e.Data == "ready") ready.Set(); };
-            p.Start();
-            p.BeginOutputReadLine();
-            if (!ready.Wait(20000))
-                throw new Exception("the stand-in on " + ip + " did not start");
-            return p;
-        }
+        /// <summary>An LC stand-in; returns once it is ready.</summary>
+        public static Process Launch(string ip, string name, string mac, string account, string password) =>
+            Ui.StandIn($"{ip} LC {name} {mac} {account} {password} --reboot-seconds=2");
 
         /// <summary>The stand-in's state, or null while it reboots.</summary>
         public static JObject State(string ip)
@@ -66,17 +45,13 @@ namespace TELRAREX.Tests
             return (string)JObject.Parse(web.UploadString($"http://{ip}/api/token", body))["token"];
         }
 
-        public static void Stop(Process p)
-        {
-            try { p.StandardInput.Close(); if (!p.WaitForExit(5000)) p.Kill(); } catch (Exception) { }
-        }
-
-        public void Dispose() => running.ForEach(Stop);
+        public void Dispose() => running.ForEach(Ui.Stop);
     }
 
     /// <summary>
-    /// The databases of SQLLite, work and realTimeVideo live beside the executable; a test moves them to a
-    /// folder of its own (with the tables work.inital makes) and puts the paths back at the end.
+    /// The databases of SQLLite, work and realTimeVideo live beside the executable; a test moves
+    /// them to a folder of its own (with the tables work.inital makes) and puts the paths back at
+    /// the end.
     /// </summary>
     public sealed class PageDb : IDisposable
     {
@@ -593,7 +568,7 @@ namespace TELRAREX.Tests
             {
                 window?.Close();
                 if (device != null)
-                    DeviceStandIns.Stop(device);
+                    Ui.Stop(device);
             }
         }
     }

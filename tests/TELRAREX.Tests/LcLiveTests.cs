@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -228,21 +227,7 @@ namespace TELRAREX.Tests
             public LcStandIn(string ip, string mac)
             {
                 this.ip = ip;
-                var root = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(root, "TELRAREX.slnx")))
-                    root = Path.GetDirectoryName(root.TrimEnd('/'));
-                var exe = Directory.GetFiles(Path.Combine(root, "stubs/DeviceStandIn/bin"), "DeviceStandIn.exe", SearchOption.AllDirectories).First();
-                process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {ip} LC LC-{ip} {mac}") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-                var ready = new ManualResetEventSlim();
-                process.OutputDataReceived += (s, e) =>
-                {
-                    lock (Lines)
-                        Lines.Add(e.Data ?? "");
-                    if (e.Data == "ready")
-                        ready.Set();
-                };
-                process.BeginOutputReadLine();
-                Assert.True(ready.Wait(20000), "the LC stand-in did not start on " + ip);
+                process = Ui.StandIn($"{ip} LC LC-{ip} {mac}", line => { lock (Lines) Lines.Add(line); });
             }
 
             WebClient Client() => new WebClient { Proxy = null };
@@ -254,12 +239,7 @@ namespace TELRAREX.Tests
             public string Token() =>
                 (string)JObject.Parse(Client().UploadString($"http://{ip}/api/token", "{\"authorization\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:admin")) + "\"}"))["token"];
 
-            public void Dispose()
-            {
-                process.StandardInput.Close();
-                if (!process.WaitForExit(5000))
-                    process.Kill();
-            }
+            public void Dispose() => Ui.Stop(process);
         }
     }
 }

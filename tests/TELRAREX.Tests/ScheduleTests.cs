@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SQLite;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime.Serialization;
@@ -74,16 +72,11 @@ namespace TELRAREX.Tests
         [Fact]
         public void A_record_job_starts_and_stops_the_recording_of_its_device_at_its_times()
         {
-            string exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe"));
-            using (var lc = Process.Start(new ProcessStartInfo("mono", exe + " 127.0.11.21 LC LC-21 AA:BB:CC:00:00:21 --ignore-stdin") { UseShellExecute = false, RedirectStandardOutput = true }))
-            using (var ready = new ManualResetEventSlim())
+            var lc = Ui.StandIn("127.0.11.21 LC LC-21 AA:BB:CC:00:00:21");
             using (var web = new WebClient())
             {
-                lc.OutputDataReceived += (s, e) => { if (e.Data == "ready") ready.Set(); };
-                lc.BeginOutputReadLine();
                 try
                 {
-                    Assert.True(ready.Wait(20000));
                     string token = (string)JObject.Parse(web.UploadString("http://127.0.11.21/api/token", "{\"authorization\":\"" + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes("admin:admin")) + "\"}"))["token"];
                     Device("AA:BB:CC:00:00:21", "127.0.11.21", token);
                     var form = new main(new loginpage(), "Admin", "admin.one");
@@ -104,8 +97,7 @@ namespace TELRAREX.Tests
                 }
                 finally
                 {
-                    if (!lc.HasExited)
-                        lc.Kill();
+                    Ui.Stop(lc);
                 }
             }
         }

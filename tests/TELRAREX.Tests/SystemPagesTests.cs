@@ -51,6 +51,8 @@ namespace TELRAREX.Tests
                 Assert.Equal("127.0.0.1", form.ap.ntpserverpath);
                 Assert.Equal(1, form.ap.udDate);
                 Assert.Equal(-2, form.ap.udHour);
+                // The stand-in counts a request once it has sent the answer, which may be later than the client reads it.
+                Assert.True(System.Threading.SpinWait.SpinUntil(() => ntp.Requests > 0, 10000));
                 Assert.Equal(1, ntp.Requests);
             }
             form.Close();

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -22,6 +25,37 @@ namespace TELRAREX.Tests
             typeof(Control).GetMethod("OnClick", Any).Invoke(control, new object[] { EventArgs.Empty });
 
         public static void Click(object owner, string control) => Click(Get<Control>(owner, control));
+
+        /// <summary>
+        /// Starts the device stand-in (stubs/DeviceStandIn, built with the tests) with the given
+        /// arguments, its address first, and returns once it is ready; each line it prints goes to
+        /// the handler. An address that already answers is refused: under Mono a listener that
+        /// reuses its address also shares its port (SO_REUSEPORT), so a second stand-in there, such
+        /// as another run's, would quietly take half of the connections.
+        /// </summary>
+        public static Process StandIn(string args, Action<string> line = null)
+        {
+            string ip = args.Split(' ')[0], dir = AppDomain.CurrentDomain.BaseDirectory;
+            bool taken = true;
+            try { new TcpClient(ip, 80).Close(); } catch (SocketException) { taken = false; }
+            Assert.False(taken, ip + ":80 already answers: another stand-in holds the address");
+            while (!File.Exists(Path.Combine(dir, "TELRAREX.slnx")))
+                dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            string exe = Path.Combine(dir, "stubs/DeviceStandIn/bin/Debug/net48/DeviceStandIn.exe");
+            var p = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{exe}\" {args}") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true } };
+            var ready = new System.Threading.ManualResetEventSlim();
+            p.OutputDataReceived += (s, e) => { line?.Invoke(e.Data ?? ""); if (e.Data == "ready") ready.Set(); };
+            p.Start();
+            p.BeginOutputReadLine();
+            Assert.True(ready.Wait(20000), "the stand-in on " + ip + " did not start");
+            return p;
+        }
+
+        /// <summary>Stops a stand-in: it ends when its input closes.</summary>
+        public static void Stop(Process p)
+        {
+            try { p.StandardInput.Close(); if (!p.WaitForExit(5000)) p.Kill(); } catch (Exception) { }
+        }
 
         /// <summary>
         /// Mono's WindowsFormsSynchronizationContext hands every Post to one control, made on the
