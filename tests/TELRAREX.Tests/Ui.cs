@@ -35,7 +35,7 @@ namespace TELRAREX.Tests
         /// </summary>
         public static Process StandIn(string args, Action<string> line = null)
         {
-            string ip = args.Split(' ')[0], dir = AppDomain.CurrentDomain.BaseDirectory;
+            string ip = args.Split(' ')[0], dir = Path.GetDirectoryName(typeof(Ui).Assembly.Location);
             bool taken = true;
             try { new TcpClient(ip, 80).Close(); } catch (SocketException) { taken = false; }
             Assert.False(taken, ip + ":80 already answers: another stand-in holds the address");
