@@ -37,6 +37,16 @@ namespace TELRAREX.Tests
             lock (log) { string text = log.ToString(); log.Clear(); return text; }
         }
 
+        /// <summary>
+        /// Asserts that the lines logged since the last call show the request, waiting up to 10 s
+        /// for it: a line comes through the stand-in's output, which may be after its answer.
+        /// </summary>
+        public void Saw(string request)
+        {
+            SpinWait.SpinUntil(() => { lock (log) return log.ToString().Contains(request); }, 10000);
+            Assert.Contains(request, Requests());
+        }
+
         public void WaitForBoot(int boot)
         {
             for (int i = 0; i < 100; i++, Thread.Sleep(100))
@@ -121,7 +131,7 @@ namespace TELRAREX.Tests
             var state = camera.State();
             Assert.Equal("CAM-1", (string)state["Hostname"]);
             Assert.False((bool)state["Camera"]["Tracking"]);
-            Assert.Contains("POST /onvif/device_service port 8080 -> 200", camera.Requests());
+            camera.Saw("POST /onvif/device_service port 8080 -> 200");
         }
 
         [Theory]
@@ -133,7 +143,7 @@ namespace TELRAREX.Tests
             int resets = (int)camera.State()["Resets"];
             Assert.Equal("OK", await FactoryReset.Reset(Ip, model, "admin", "pw", "NDI"));
             Assert.Equal(resets + 1, (int)camera.State()["Resets"]);
-            Assert.Contains(request, camera.Requests());
+            camera.Saw(request);
         }
 
         [Fact]
@@ -173,7 +183,7 @@ namespace TELRAREX.Tests
             var state = camera.State()["Camera"];
             Assert.True((bool)state["Tracking"]);
             Assert.NotNull(state["Ptz"]["Presets"]["3"]);
-            Assert.Contains("POST /presetfileload.cgi", camera.Requests());
+            camera.Saw("POST /presetfileload.cgi");
         }
 
         [Theory]
@@ -187,7 +197,7 @@ namespace TELRAREX.Tests
             File.Delete(file);
             File.Delete(Path.ChangeExtension(file, ".tgz"));
             Assert.Equal("Complete", await new ProfileSave().Profile_Save_GS("CAM-1", Ip, file, firmware, "admin", "pw"));
-            Assert.Contains(request, camera.Requests());
+            camera.Saw(request);
             Assert.True(File.Exists(file) || File.Exists(Path.ChangeExtension(file, ".tgz")));
         }
 
@@ -206,7 +216,7 @@ namespace TELRAREX.Tests
             Assert.False(await new DeviceListStatus().Device_Status(Ip, "VC-A51P", "admin", "wrong"));
             Assert.True(await new DeviceListStatus().Device_Status(Ip, "VC-A71SN", "admin", "pw"));
             Assert.False(await new DeviceListStatus().Device_Status(Ip, "VC-A71SN", "admin", "wrong"));
-            Assert.Contains("POST /onvif/device_service port 8080 -> 200", camera.Requests());
+            camera.Saw("POST /onvif/device_service port 8080 -> 200");
         }
     }
 }
