@@ -17,39 +17,18 @@ namespace TELRAREX.Tests
 {
     /// <summary>
     /// Device stand-ins (stubs/DeviceStandIn, built with the tests) on 127.0.6.x, stopped when the
-    /// test class ends.
+    /// test ends.
     /// </summary>
     public class DeviceStandIns : IDisposable
     {
-        public static readonly string Repo = FindRepo();
         private readonly List<Process> running = new List<Process>();
 
-        private static string FindRepo()
-        {
-            var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(DeviceStandIns).Assembly.Location));
-            while (!File.Exists(Path.Combine(dir.FullName, "TELRAREX.slnx")))
-                dir = dir.Parent;
-            return dir.FullName;
-        }
+        public void Start(string ip, string name, string mac, string account = "admin", string password = "admin") =>
+            running.Add(Launch(ip, name, mac, account, password));
 
-        public void Start(string ip, string name, string mac, string account = "admin", string password = "admin")
-        {
-            lock (running) running.Add(Launch(ip, name, mac, account, password));
-        }
-
-        /// <summary>An LC stand-in; returns once it prints "ready".</summary>
-        public static Process Launch(string ip, string name, string mac, string account, string password)
-        {
-            string exe = Path.Combine(Repo, "stubs", "DeviceStandIn", "bin", "Debug", "net48", "DeviceStandIn.exe");
-            var p = new Process { StartInfo = new ProcessStartInfo("mono", $"\"{exe}\" {ip} LC {name} {mac} {account} {password} --reboot-seconds=2") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true } };
-            var ready = new ManualResetEventSlim();
-            p.OutputDataReceived += (s, e) => { if (e.Data == "ready") ready.Set(); };
-            p.Start();
-            p.BeginOutputReadLine();
-            if (!ready.Wait(20000))
-                throw new Exception("the stand-in on " + ip + " did not start");
-            return p;
-        }
+        /// <summary>An LC stand-in; returns once it is ready.</summary>
+        public static Process Launch(string ip, string name, string mac, string account, string password) =>
+            Ui.StandIn($"{ip} LC {name} {mac} {account} {password} --reboot-seconds=2");
 
         /// <summary>The stand-in's state, or null while it reboots.</summary>
         public static JObject State(string ip)
@@ -66,17 +45,13 @@ namespace TELRAREX.Tests
             return (string)JObject.Parse(web.UploadString($"http://{ip}/api/token", body))["token"];
         }
 
-        public static void Stop(Process p)
-        {
-            try { p.StandardInput.Close(); if (!p.WaitForExit(5000)) p.Kill(); } catch (Exception) { }
-        }
-
-        public void Dispose() => running.ForEach(Stop);
+        public void Dispose() => running.ForEach(Ui.Stop);
     }
 
     /// <summary>
-    /// The databases of SQLLite and work live beside the executable; a test moves them to a
-    /// folder of its own (with the tables work.inital makes) and puts the paths back at the end.
+    /// The databases of SQLLite, work and realTimeVideo live beside the executable; a test moves
+    /// them to a folder of its own (with the tables work.inital makes) and puts the paths back at
+    /// the end.
     /// </summary>
     public sealed class PageDb : IDisposable
     {
@@ -85,7 +60,7 @@ namespace TELRAREX.Tests
 
         public PageDb()
         {
-            foreach (var type in new[] { typeof(SQLLite), typeof(work) })
+            foreach (var type in new[] { typeof(SQLLite), typeof(work), typeof(realTimeVideo) })
             {
                 var fields = type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).ToList();
                 string dbDir = (string)fields.Single(f => f.Name == "dbDir").GetValue(null);
@@ -111,17 +86,24 @@ namespace TELRAREX.Tests
     /// <summary>
     /// The device list page (issue 6) as main's Device entry opens it, against the device stand-in.
     /// </summary>
-    public class DeviceListTests : IClassFixture<DeviceStandIns>, IDisposable
+    public class DeviceListTests : IDisposable
     {
-        private readonly DeviceStandIns devices;
+        private readonly DeviceStandIns devices = new DeviceStandIns();
         private readonly PageDb db = new PageDb();
         private main window;
 
-        public DeviceListTests(DeviceStandIns devices) => this.devices = devices;
+        public DeviceListTests() => Ui.PostsHere();
 
+        /// <summary>
+        /// The page's refresh worker has stopped before the database paths go back: a refresh
+        /// writes the listed devices to the table the paths name.
+        /// </summary>
         public void Dispose()
         {
             window?.Close();
+            if (window?.deviceListform != null)
+                Wait(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(window.deviceListform, "bw_UpdateUI").IsBusy);
+            devices.Dispose();
             db.Dispose();
         }
 
@@ -587,7 +569,7 @@ namespace TELRAREX.Tests
             {
                 window?.Close();
                 if (device != null)
-                    DeviceStandIns.Stop(device);
+                    Ui.Stop(device);
             }
         }
     }

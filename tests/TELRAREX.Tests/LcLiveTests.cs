@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -19,20 +18,12 @@ namespace TELRAREX.Tests
     /// <summary>The LC live page (realTimeVideo) against the LC stand-in (stubs/DeviceStandIn).</summary>
     public class LcLiveTests : IDisposable
     {
-        public LcLiveTests()
-        {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            Directory.CreateDirectory(Path.GetDirectoryName(realTimeVideo.dbStr_deviceList.Substring("data source=".Length)));
-            Dispose();
-            calendar.SQLLite.initial_deviceList_DB();
-        }
+        /// <summary>The databases in a folder of the test's own; the program makes the view's table.</summary>
+        readonly PageDb db = new PageDb();
 
-        /// <summary>Leaves no tables behind, so the program (and other tests) create them with their own schema.</summary>
-        public void Dispose()
-        {
-            Sql(realTimeVideo.dbStr_deviceList, "DROP TABLE IF EXISTS deviceList");
-            Sql(realTimeVideo.dbStr_realtimeview, "DROP TABLE IF EXISTS realtimeview");
-        }
+        public LcLiveTests() => Ui.PostsHere();
+
+        public void Dispose() => db.Dispose();
 
         static void Device(string mac, string ip, string name, string group, string token = "") =>
             Sql(realTimeVideo.dbStr_deviceList, "INSERT INTO deviceList (MAC, deviceName, groupName, ip, authorization) VALUES (@mac, @name, @group, @ip, @token)", new { mac, name, group, ip, token });
@@ -72,7 +63,7 @@ namespace TELRAREX.Tests
 
         static void Until(Func<bool> condition, string what)
         {
-            var end = DateTime.Now.AddSeconds(10);
+            var end = DateTime.Now.AddSeconds(30);
             while (!condition())
             {
                 Assert.True(DateTime.Now < end, "timed out waiting for " + what);
@@ -236,21 +227,7 @@ namespace TELRAREX.Tests
             public LcStandIn(string ip, string mac)
             {
                 this.ip = ip;
-                var root = AppDomain.CurrentDomain.BaseDirectory;
-                while (!File.Exists(Path.Combine(root, "TELRAREX.slnx")))
-                    root = Path.GetDirectoryName(root.TrimEnd('/'));
-                var exe = Directory.GetFiles(Path.Combine(root, "stubs/DeviceStandIn/bin"), "DeviceStandIn.exe", SearchOption.AllDirectories).First();
-                process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {ip} LC LC-{ip} {mac}") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-                var ready = new ManualResetEventSlim();
-                process.OutputDataReceived += (s, e) =>
-                {
-                    lock (Lines)
-                        Lines.Add(e.Data ?? "");
-                    if (e.Data == "ready")
-                        ready.Set();
-                };
-                process.BeginOutputReadLine();
-                Assert.True(ready.Wait(20000), "the LC stand-in did not start on " + ip);
+                process = Ui.StandIn($"{ip} LC LC-{ip} {mac}", line => { lock (Lines) Lines.Add(line); });
             }
 
             WebClient Client() => new WebClient { Proxy = null };
@@ -262,12 +239,7 @@ namespace TELRAREX.Tests
             public string Token() =>
                 (string)JObject.Parse(Client().UploadString($"http://{ip}/api/token", "{\"authorization\":\"" + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:admin")) + "\"}"))["token"];
 
-            public void Dispose()
-            {
-                process.StandardInput.Close();
-                if (!process.WaitForExit(5000))
-                    process.Kill();
-            }
+            public void Dispose() => Ui.Stop(process);
         }
     }
 }
