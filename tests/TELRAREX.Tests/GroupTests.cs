@@ -27,7 +27,11 @@ namespace TELRAREX.Tests
         private readonly PageDb db = new PageDb();
         private main window;
 
-        public GroupTests(DeviceStandIns devices) => this.devices = devices;
+        public GroupTests(DeviceStandIns devices)
+        {
+            this.devices = devices;
+            Ui.PostsHere();
+        }
 
         public void Dispose()
         {
@@ -349,7 +353,7 @@ namespace TELRAREX.Tests
             {
                 window?.Close();
                 if (device != null)
-                    DeviceStandIns.Stop(device);
+                    Ui.Stop(device);
             }
         }
     }

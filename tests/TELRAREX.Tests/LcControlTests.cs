@@ -28,6 +28,7 @@ namespace TELRAREX.Tests
 
         public LcControlTests(DeviceStandIns devices)
         {
+            Ui.PostsHere();
             this.devices = devices;
         }
 

@@ -26,7 +26,7 @@ namespace TELRAREX.Tests
 
         public RealTimeTests()
         {
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Ui.PostsHere();
         }
 
         public void Dispose()
@@ -215,12 +215,7 @@ namespace TELRAREX.Tests
             public StandIn(string ip, string kind, string name, string mac, string modelAndFirmware = "")
             {
                 this.ip = ip;
-                string exe = Path.Combine(DeviceStandIns.Repo, "stubs", "DeviceStandIn", "bin", "Debug", "net48", "DeviceStandIn.exe");
-                process = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {ip} {kind} {name} {mac} admin admin {modelAndFirmware}") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
-                var ready = new ManualResetEventSlim();
-                process.OutputDataReceived += (s, e) => { lock (lines) lines.Add(e.Data ?? ""); if (e.Data == "ready") ready.Set(); };
-                process.BeginOutputReadLine();
-                Assert.True(ready.Wait(20000), "the stand-in did not start on " + ip);
+                process = Ui.StandIn($"{ip} {kind} {name} {mac} admin admin {modelAndFirmware}", l => { lock (lines) lines.Add(l); });
             }
 
             /// <summary>Waits for a request line ending as given.</summary>
@@ -234,12 +229,7 @@ namespace TELRAREX.Tests
 
             public string Token() => DeviceStandIns.Token(ip, "admin", "admin");
 
-            public void Dispose()
-            {
-                process.StandardInput.Close();
-                if (!process.WaitForExit(5000))
-                    process.Kill();
-            }
+            public void Dispose() => Ui.Stop(process);
         }
     }
 }

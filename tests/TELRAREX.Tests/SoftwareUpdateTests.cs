@@ -30,6 +30,7 @@ namespace TELRAREX.Tests
 
         public SoftwareUpdateTests()
         {
+            Ui.PostsHere();
             Directory.CreateDirectory(dir);
             Environment.CurrentDirectory = dir;
             Environment.SetEnvironmentVariable("LUAWS_CATALOGUE", Path.Combine(dir, "catalogue.txt"));
