@@ -1,5 +1,5 @@
 // Stand-in for a camera, used only for runs and tests: the web CGI pages (port 80) for reboot,
-// factory reset, time sync, profile export/import, and the ONVIF device service over SOAP
+// factory reset, time sync, profile export/import, firmware upload, and the ONVIF device service over SOAP
 // (/onvif/device_service on ports 8080 and 2000). All answers come from the camera state.
 using System;
 using System.Collections.Generic;
@@ -114,6 +114,7 @@ namespace DeviceStandIn
                         return error == null ? Status(200, "OK") : Response.Json(400, new { STATUS = "ERROR", message = error });
                     }
                     return Status(400, "UNKNOWN_CMD");
+                case "/teltavex_update.cgi": return FirmwareUpload(req);
                 case "/recoveryInq":
                     lock (Device.Lock) return Response.Json(200, new { STATUS = D.Camera.ImportStatus == "-1" ? "FAILED" : D.Camera.ProfileImports > 0 ? "RECOVERED" : "IDLE", imports = D.Camera.ProfileImports });
             }
@@ -121,6 +122,22 @@ namespace DeviceStandIn
         }
 
         static Response Rebooting(Response r, string why) { r.After = () => D.Reboot(why); return r; }
+
+        /// <summary>A firmware image (multipart, field "upload"): installed for UpdateSeconds, then the camera restarts into it.</summary>
+        static Response FirmwareUpload(Request req)
+        {
+            var parts = Multipart(req);
+            var file = parts.FirstOrDefault(part => part.Name == "upload") ?? parts.FirstOrDefault();
+            if (file == null || file.Data.Length == 0) return Status(400, "NO_FILE");
+            lock (Device.Lock)
+            {
+                D.Camera.PendingFirmware = Device.VersionOf(file.Data, D.Firmware);
+                D.Event($"firmware upload {file.Data.Length} bytes, version {D.Camera.PendingFirmware} after reboot");
+            }
+            var r = Status(200, "OK");
+            r.After = () => new System.Threading.Thread(() => { System.Threading.Thread.Sleep(D.UpdateSeconds * 1000); D.Reboot("firmware update"); }) { IsBackground = true }.Start();
+            return r;
+        }
 
         static Response Prepared(Func<byte[]> get, string type)
         {

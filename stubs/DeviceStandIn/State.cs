@@ -102,6 +102,7 @@ namespace DeviceStandIn
         public string UploadStatus = "0";   // answer of vb.htm?getpresetuploadstatus: 0 none, 2 applied, 5 failed
         public string ImportStatus = "0";   // hcUpgradeStatus_Div: 0 normal, 4 imported, -1 failed
         public bool NeedReboot;
+        public string PendingFirmware;      // an uploaded firmware, running after the next reboot
         public int ProfileImports, ProfileExports;
         public List<string> Sessions = new List<string>();
         [JsonIgnore] public byte[] PreparedProfile, PreparedConfigTgz;
@@ -186,6 +187,12 @@ namespace DeviceStandIn
                     }
                     else
                     {
+                        if (Camera.PendingFirmware != null)
+                        {
+                            Event($"firmware {Firmware} -> {Camera.PendingFirmware}");
+                            Firmware = Camera.PendingFirmware;
+                            Camera.PendingFirmware = null;
+                        }
                         Camera.PowerOn = true;
                         Camera.NeedReboot = false;
                         Camera.Sessions.Clear();
