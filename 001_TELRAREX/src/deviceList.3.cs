@@ -568,8 +568,8 @@ namespace TELRAREX
                     {
                         dataGridView1.Rows[e.RowIndex].Selected = false;
                         // A null cell value makes the whole test false, so nothing opens. Only a
-                        // version without "*" is looked up.
-                        if (!dataGridView1?.Rows[e.RowIndex]?.Cells[nameof(DataGrid_Notification_Index.DataGrid_deviceFireware)]?.Value?.ToString().Contains("*") ?? false)
+                        // version marked with "*" (a newer firmware is known) is looked up.
+                        if (dataGridView1?.Rows[e.RowIndex]?.Cells[nameof(DataGrid_Notification_Index.DataGrid_deviceFireware)]?.Value?.ToString().Contains("*") ?? false)
                         {
                             string deviceVersion = $"{dataGridView1?.Rows[e.RowIndex]?.Cells[nameof(DataGrid_Notification_Index.DataGrid_deviceFireware)]?.Value?.ToString() ?? ""}";
                             var res = Check_Firmware_Information(deviceVersion);

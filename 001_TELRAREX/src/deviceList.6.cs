@@ -348,7 +348,7 @@ namespace TELRAREX
                 }
 
                 // Download File Folder to path:Firmware/filename/
-                if (!await Download.Firmware_Download_File(new Uri(firmwareUrl), ".\\Firmware\\" + filename + "\\"))
+                if (!await Download.Firmware_Download_File(new Uri(firmwareUrl), Path.Combine(".", "Firmware", filename)))
                 {
                     lock (LC_searchList_Lock)
                     {
@@ -368,7 +368,7 @@ namespace TELRAREX
                     filterFile = "*.bin";
                 }
                 // the firmware must sit in exactly one folder, otherwise log and skip
-                var directories = Directory.GetDirectories(".\\Firmware\\" + filename + "\\");
+                var directories = Directory.GetDirectories(Path.Combine(".", "Firmware", filename));
                 if (directories.Count() == 1)
                 {
                     var files = Directory.GetFiles(directories[0], filterFile);
@@ -558,9 +558,9 @@ namespace TELRAREX
 
                 }
                 // Delate folder
-                if (Directory.Exists(".\\Firmware"))
+                if (Directory.Exists(Path.Combine(".", "Firmware")))
                 {
-                    Directory.Delete(".\\Firmware", true);
+                    Directory.Delete(Path.Combine(".", "Firmware"), true);
                 }
 
             }).Start();

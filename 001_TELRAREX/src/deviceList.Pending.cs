@@ -41,18 +41,6 @@ namespace TELRAREX
         private void controls_factoryReset() => Group_Controls_Factory_Reset(checkList);
         #endregion
 
-        #region issue 9: firmware (placeholders: no firmware catalogue, so no version is marked)
-        private string Check_Firmware_Information(string version) => "";
-
-        private bool Check_Firmware_Information_Contains(string version) => false;
-
-        private string Get_Firmware_Update_DownloadLink(string version) => "";
-
-        private void Check_Firmware_Update() { }
-
-        private void ThreadUpgradeLabel(bool show) { }
-        #endregion
-
         #region issue 15: software update (placeholder: never reports a newer version)
         private bool Check_Software_Update() => false;
         #endregion
@@ -70,15 +58,4 @@ namespace TELRAREX
         public void GroupUpgradeEnd() { }
     }
 
-}
-
-namespace TELRAREX.DeviceList.Controls
-{
-    /// <summary>Placeholder until issue 9: camera firmware update reports failure.</summary>
-    class FirmwareUpdate
-    {
-        public Task<string> Firmware_Update_GS(string name, string ip, string path, string firmware, string account, string password, string model) => Task.FromResult("Error");
-
-        public Task<string> Check_Update_GS(string name, string ip, string firmware, string model, string account, string password) => Task.FromResult("Error");
-    }
 }

@@ -129,7 +129,8 @@ namespace TELRAREX.common
                 string url = "http://www.google.com";
                 int testCount = 0;
 
-                while (testAvailable)
+                // Stops with the download too, instead of probing for as long as the network is up.
+                while (testAvailable && !task_complete.Task.IsCompleted)
                 {
                     try
                     {
