@@ -4,13 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Data.SQLite;
+using System.Windows.Forms;
+using Dapper;
 using Newtonsoft.Json.Linq;
 using TELRAREX.DeviceList;
 using TELRAREX.DeviceList.Controls;
 using Xunit;
+using SQLLite = calendar.SQLLite;
 
 namespace TELRAREX.Tests
 {
@@ -57,12 +62,171 @@ namespace TELRAREX.Tests
         public void Dispose() => Ui.Stop(process);
     }
 
-    public class CameraControlTests : IClassFixture<StandInCamera>
+    /// <summary>
+    /// The camera controls (issue 8): each job is chosen in the device list's Controls box for the
+    /// stand-in camera, stored as the list keeps a camera reached over ONVIF.
+    /// </summary>
+    public class CameraControlTests : IClassFixture<StandInCamera>, IDisposable
+    {
+        const string Ip = StandInCamera.Ip, Mac = "AA:BB:CC:DD:EE:04";
+        readonly StandInCamera camera;
+        readonly PageDb db = new PageDb();
+        main window;
+        deviceList page;
+
+        public CameraControlTests(StandInCamera camera)
+        {
+            Ui.PostsHere();
+            this.camera = camera;
+            camera.State("{\"Model\":\"VC-A51P\",\"Firmware\":\"VCAO0123\"}");
+            camera.Requests();
+        }
+
+        public void Dispose()
+        {
+            window?.Close();
+            if (window?.deviceListform != null)
+                DeviceListTests.Wait(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(window.deviceListform, "bw_UpdateUI").IsBusy);
+            db.Dispose();
+        }
+
+                /// <summary>The page, once the stored camera's row is ready.</summary>
+        void Show(string version = "VCAO0123")
+        {
+            using (var c = new SQLiteConnection(SQLLite.dbStr_deviceList))
+                c.Execute("INSERT INTO deviceList(MAC,deviceName,ip,authorization,AdminUrl,ApiUrl,deviceVersion,location,Model,deviceAccount,devicePassword,DeviceType,status) VALUES(@Mac,'CAM-1',@Ip,'','',@api,@version,'','VC-A51P','admin','pw','Onvif','')",
+                    new { Mac, Ip, api = $"http://{Ip}:8080/onvif/device_service", version });
+            page = DeviceListTests.OpenPage(out window);
+            DeviceListTests.Wait(() => DeviceListTests.Rows(page).Count == 1 && page.LC_searchList[Mac][4] == "ready");
+        }
+
+        /// <summary>Ticks the camera and picks the item of the Controls box with that value.</summary>
+        void Control(string value)
+        {
+            Ui.Get<CheckBox>(page, "cb_selectAll").Checked = false;
+            Ui.Click(page, "cb_selectAll");
+            var box = Ui.Get<ComboBox>(page, "deviceList_cb_controls");
+            box.SelectedItem = box.Items.Cast<object>().First(i => (string)i.GetType().GetProperty("Value")?.GetValue(i) == value);
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+        }
+
+        string Status() => page.LC_searchList[Mac][4];
+
+        // ---- one test per job, from the device list ----
+
+        [Fact]
+        public void Standby_and_wake_up_over_visca_change_the_camera_and_the_list_reads_its_status()
+        {
+            Show();
+            Control("enableStandby");
+            DeviceListTests.Wait(() => Status() == "Standby");
+            Assert.False((bool)camera.State()["Camera"]["PowerOn"]);
+
+            Control("wakeUp");
+            DeviceListTests.Wait(() => Status() == "ready");
+            Assert.True((bool)camera.State()["Camera"]["PowerOn"]);
+            Assert.Equal("", page.LC_searchList[Mac][16]);
+        }
+
+        [Fact]
+        public void Reboot_over_onvif_restarts_the_camera()
+        {
+            Show();
+            int boot = (int)camera.State()["BootCount"];
+            Control("Reboot");
+            camera.WaitForBoot(boot + 1);
+            Assert.Contains("reboot: onvif", camera.State()["Events"].ToString());
+            Assert.Equal("", page.LC_searchList[Mac][16]);
+        }
+
+        [Fact]
+        public void Factory_reset_over_onvif_restores_the_camera_settings()
+        {
+            camera.State("{\"Hostname\":\"renamed\",\"Camera\":{\"Tracking\":true}}");
+            Show();
+            int resets = (int)camera.State()["Resets"];
+            Control("factoryReset");
+            DeviceListTests.Wait(() => (int)camera.State()["Resets"] == resets + 1);
+            var state = camera.State();
+            Assert.Equal("CAM-1", (string)state["Hostname"]);
+            Assert.False((bool)state["Camera"]["Tracking"]);
+            camera.Saw("POST /onvif/device_service port 8080 -> 200");
+        }
+
+        [Fact]
+        public void Sync_time_over_onvif_sets_the_camera_clock_and_time_zone()
+        {
+            using (var web = new WebClient { Credentials = new NetworkCredential("admin", "pw") })
+                web.UploadString($"http://{Ip}/cgi-bin/lums_datetime.cgi", "{\"cmd\":\"datetimesynclocal\",\"newdate\":\"2001/1/01\",\"newtime\":\"00:00:00\"}");
+            camera.State("{\"Camera\":{\"Timezone\":\"CST-8\"}}");
+            Assert.Equal(2001, camera.State()["Clock"].Value<System.DateTime>().Year);
+
+            Show();
+            Control("syncTime");
+            DeviceListTests.Wait(() => (string)camera.State()["Camera"]["Timezone"] == "UTC+0");
+            var state = camera.State();
+            Assert.InRange(state["Clock"].Value<System.DateTime>(), System.DateTime.Now.AddSeconds(-5), System.DateTime.Now.AddSeconds(5));
+            Assert.Equal("Manual", (string)state["Camera"]["DateTimeType"]);
+            Assert.Equal("", page.LC_searchList[Mac][16]);
+        }
+
+        [Fact]
+        public void Export_service_data_saves_the_camera_profile_into_the_chosen_folder()
+        {
+            Show();
+            string folder = Directory.CreateDirectory(Path.Combine(db.Dir, "export")).FullName;
+            int exports = (int)camera.State()["Camera"]["ProfileExports"];
+            DeviceListTests.Answering(() => Control("serviceData"), form =>
+            {
+                var dialog = Ui.Get<FolderBrowserDialog>(form, "owner");
+                dialog.SelectedPath = folder;
+                Ui.Get<Button>(dialog, "okButton").PerformClick();
+            });
+            DeviceListTests.Wait(() => !Ui.Get<bool>(page, "controls_serviceData_runing"));
+
+            string file = Assert.Single(Directory.GetFiles(folder));
+            Assert.StartsWith("AABBCCDDEE04_", Path.GetFileName(file));
+            Assert.Contains("model=VC-A51P", File.ReadAllText(file));
+            Assert.Equal(exports + 1, (int)camera.State()["Camera"]["ProfileExports"]);
+            Assert.Equal("", page.LC_searchList[Mac][16]);
+        }
+
+        [Fact]
+        public void Import_configuration_applies_the_chosen_profile_to_the_camera()
+        {
+            string file = Path.Combine(db.Dir, "camera-profile-in.bin");
+            File.WriteAllText(file, "presetFile=x\nmodel=VC-A51P\ntracking=1\npreset.3=10,5,100,1000\n");
+            camera.State("{\"Camera\":{\"Tracking\":false}}");
+            Show();
+            DeviceListTests.Answering(() => Control("importData"), dialog => DeviceListTests.ChooseFile(dialog, file));
+
+            DeviceListTests.Wait(() => (bool)camera.State()["Camera"]["Tracking"]);
+            Assert.NotNull(camera.State()["Camera"]["Ptz"]["Presets"]["3"]);
+            camera.Saw("POST /presetfileload.cgi");
+            Assert.Equal("", page.LC_searchList[Mac][16]);
+        }
+
+        [Fact]
+        public void The_list_shows_the_firmware_the_camera_reports_over_onvif()
+        {
+            camera.State("{\"Firmware\":\"VCAO0124\"}");
+            Show(version: "VCAO0100");
+            DeviceListTests.Wait(() => DeviceListTests.Rows(page).FirstOrDefault()?["DataGrid_deviceFireware"] == "VCAO0124");
+            Assert.Equal(Convert.ToBase64String(Encoding.ASCII.GetBytes("admin:pw")), page.LC_searchList[Mac][8]);
+        }
+
+    }
+
+    /// <summary>
+    /// The rules beneath the camera controls, tried through the Controls classes. Their awaits
+    /// run without a page, so this class leaves the test's synchronization context as it is.
+    /// </summary>
+    public class CameraControlRuleTests : IClassFixture<StandInCamera>
     {
         const string Ip = StandInCamera.Ip;
         readonly StandInCamera camera;
 
-        public CameraControlTests(StandInCamera camera)
+        public CameraControlRuleTests(StandInCamera camera)
         {
             this.camera = camera;
             camera.State("{\"Model\":\"VC-A51P\",\"Firmware\":\"VCAO0123\"}");
@@ -72,17 +236,11 @@ namespace TELRAREX.Tests
         static string Hex(byte[] bytes) => BitConverter.ToString(bytes).Replace("-", "");
 
         [Fact]
-        public void Standby_and_power_on_over_visca_change_the_camera_and_the_status_reads_them()
+        public async Task A_wrong_password_resets_nothing()
         {
-            Assert.Equal("OK", Power.Set_Standby(Ip));
-            Thread.Sleep(200);
-            Assert.False((bool)camera.State()["Camera"]["PowerOn"]);
-            Assert.Equal("Standby", Power.GetStatus(Ip));
-
-            Assert.Equal("OK", Power.Power_On(Ip));
-            Thread.Sleep(200);
-            Assert.True((bool)camera.State()["Camera"]["PowerOn"]);
-            Assert.Equal("ready", Power.GetStatus(Ip));
+            camera.State("{\"Hostname\":\"renamed\"}");
+            Assert.Equal("Error", await FactoryReset.Reset(Ip, "VC-A51P", "admin", "wrong", "Onvif"));
+            Assert.Equal("renamed", (string)camera.State()["Hostname"]);
         }
 
         [Fact]
@@ -111,29 +269,6 @@ namespace TELRAREX.Tests
             }
         }
 
-        [Fact]
-        public async Task Reboot_over_onvif_restarts_the_camera()
-        {
-            int boot = (int)camera.State()["BootCount"];
-            Assert.Equal("OK", await new Reboot().Reboot_GS("admin", "pw", Ip, "VC-A51P", "Onvif"));
-            camera.WaitForBoot(boot + 1);
-            Assert.Contains("reboot: onvif", camera.State()["Events"].ToString());
-        }
-
-        [Fact]
-        public async Task Factory_reset_over_onvif_restores_the_settings_and_a_wrong_password_resets_nothing()
-        {
-            camera.State("{\"Hostname\":\"renamed\",\"Camera\":{\"Tracking\":true}}");
-            Assert.Equal("Error", await FactoryReset.Reset(Ip, "VC-A51P", "admin", "wrong", "Onvif"));
-            Assert.Equal("renamed", (string)camera.State()["Hostname"]);
-
-            Assert.Equal("OK", await FactoryReset.Reset(Ip, "VC-A51P", "admin", "pw", "Onvif"));
-            var state = camera.State();
-            Assert.Equal("CAM-1", (string)state["Hostname"]);
-            Assert.False((bool)state["Camera"]["Tracking"]);
-            camera.Saw("POST /onvif/device_service port 8080 -> 200");
-        }
-
         [Theory]
         [InlineData("VC-A50PN", "POST /cgi-bin/lums_factoryrst.cgi")]
         [InlineData("VC-A51PN", "GET /vb.htm?webfactoryreset=1")]
@@ -144,46 +279,6 @@ namespace TELRAREX.Tests
             Assert.Equal("OK", await FactoryReset.Reset(Ip, model, "admin", "pw", "NDI"));
             Assert.Equal(resets + 1, (int)camera.State()["Resets"]);
             camera.Saw(request);
-        }
-
-        [Fact]
-        public async Task Sync_time_over_onvif_sets_the_camera_clock_and_time_zone()
-        {
-            using (var web = new WebClient { Credentials = new NetworkCredential("admin", "pw") })
-                web.UploadString($"http://{Ip}/cgi-bin/lums_datetime.cgi", "{\"cmd\":\"datetimesynclocal\",\"newdate\":\"2001/1/01\",\"newtime\":\"00:00:00\"}");
-            camera.State("{\"Camera\":{\"Timezone\":\"CST-8\"}}");
-            Assert.Equal(2001, camera.State()["Clock"].Value<System.DateTime>().Year);
-
-            Assert.Equal("OK", await SyncTime.Sync(Ip, "VC-A51P", "admin", "pw", "Onvif"));
-            var state = camera.State();
-            Assert.InRange(state["Clock"].Value<System.DateTime>(), System.DateTime.Now.AddSeconds(-5), System.DateTime.Now.AddSeconds(5));
-            Assert.Equal("UTC+0", (string)state["Camera"]["Timezone"]);
-            Assert.Equal("Manual", (string)state["Camera"]["DateTimeType"]);
-        }
-
-        [Fact]
-        public async Task Profile_save_through_curl_writes_the_camera_profile()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "camera-profile.bin");
-            File.Delete(file);
-            int exports = (int)camera.State()["Camera"]["ProfileExports"];
-            Assert.Equal("Complete", await new ProfileSave().Profile_Save_GS("CAM-1", Ip, file, "VCAO0123", "admin", "pw"));
-            Assert.StartsWith("presetFile=", File.ReadAllText(file));
-            Assert.Contains("model=VC-A51P", File.ReadAllText(file));
-            Assert.Equal(exports + 1, (int)camera.State()["Camera"]["ProfileExports"]);
-        }
-
-        [Fact]
-        public async Task Profile_load_through_curl_applies_the_file_to_the_camera()
-        {
-            string file = Path.Combine(Path.GetTempPath(), "camera-profile-in.bin");
-            File.WriteAllText(file, "presetFile=x\nmodel=VC-A51P\ntracking=1\npreset.3=10,5,100,1000\n");
-            File.Delete("Load.bin");
-            Assert.Equal("Completed", await new ProfileLoad().Profile_Load_GS("CAM-1", Ip, file, "admin", "pw", "VCAO0123"));
-            var state = camera.State()["Camera"];
-            Assert.True((bool)state["Tracking"]);
-            Assert.NotNull(state["Ptz"]["Presets"]["3"]);
-            camera.Saw("POST /presetfileload.cgi");
         }
 
         [Theory]

@@ -136,7 +136,7 @@ namespace TELRAREX.Tests
             Assert.Equal(3, Query(SQLLite.dbStr_group, "SELECT groupName FROM groupList").Length);
 
             Ui.Get<ListBox>(page, "lb_groups").SelectedItem = "Room A";
-            Assert.Equal(new[] { "Please confirm whether to delete the group?" }, SystemPagesTests.Answering("OK", () => Ui.Click(page, "bt_deleteGroup")));
+            Assert.Equal(new[] { "Please confirm whether to delete the group?" }, Ui.Answering("OK", () => Ui.Click(page, "bt_deleteGroup")));
             Assert.Equal(new[] { "Room B", "Room C" }, Listed(page));
             Assert.Equal(new[] { "Room B" }, Query(SQLLite.dbStr_Belong, "SELECT groupName FROM BelongList"));
             Assert.Equal(new[] { "Room B" }, Query(SQLLite.dbStr_deviceList, "SELECT groupName FROM deviceList"));

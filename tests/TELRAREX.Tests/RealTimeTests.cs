@@ -158,7 +158,7 @@ namespace TELRAREX.Tests
             foreach (int refused in new[] { 80, 128 })
             {
                 number.Value = refused;
-                Assert.Single(Ui.Dismissing(() => Ui.Click(preview.Find("Set"))));
+                Assert.Single(Ui.Answering("OK", () => Ui.Click(preview.Find("Set"))));
             }
             number.Value = 127;
             Ui.Click(preview.Find("Set"));

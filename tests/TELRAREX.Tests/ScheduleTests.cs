@@ -142,7 +142,7 @@ namespace TELRAREX.Tests
             DateTime start = new DateTime(2031, 3, 3, 10, 0, 0);
             Save(Job(wk, "Night", "Standby_Wakeup", start, group: "", device: "AA:BB:CC:00:00:31"));
 
-            var texts = SystemPagesTests.Answering("OK", () => Ui.Click(Job(wk, "Late", "Standby_Wakeup", start.AddMinutes(30), group: "", device: "AA:BB:CC:00:00:31"), "save"));
+            var texts = Ui.Answering("OK", () => Ui.Click(Job(wk, "Late", "Standby_Wakeup", start.AddMinutes(30), group: "", device: "AA:BB:CC:00:00:31"), "save"));
             Assert.Equal(new[] { "This time overlaps another job of the device." }, texts);
 
             Save(Job(wk, "Night", "Standby_Wakeup", start.AddMinutes(15), group: "", device: "AA:BB:CC:00:00:31", apdata: (schedulerow)wk.workschedule.Single().Clone()));
@@ -166,7 +166,7 @@ namespace TELRAREX.Tests
                 grid.ClearSelection();
                 foreach (DataGridViewRow row in grid.Rows)
                     row.Selected = titles.Contains((string)row.Cells["title"].Value);
-                SystemPagesTests.Answering("Yes", () => Ui.Click(page, "delete"));
+                Ui.Answering("Yes", () => Ui.Click(page, "delete"));
             }
 
             Delete("job 1");
@@ -180,7 +180,7 @@ namespace TELRAREX.Tests
             Save(Job(form.wk, "job 4", "LiveStream", new DateTime(2032, 5, 4, 8, 0, 0)));
             page.Form1_Load(null, null);
             Assert.Contains("job 4", Titles());
-            SystemPagesTests.Answering("Yes", () => Ui.Click(page, "reset"));
+            Ui.Answering("Yes", () => Ui.Click(page, "reset"));
             Assert.Empty(Titles());
             Assert.Empty(Rows(form.wk));
             Assert.Empty(form.wk.workschedule);

@@ -47,7 +47,7 @@ namespace TELRAREX.Tests
         {
             var login = new loginpage();
             var form = Fill(login, "admin.one", "admin@example.com", "password1", "password1");
-            Ui.Dismissing(() => Ui.Click(form, "button3"));
+            Ui.Answering("OK", () => Ui.Click(form, "button3"));
 
             Ui.Get<TextBox>(login, "account").Text = "admin.one";
             Ui.Get<TextBox>(login, "password").Text = "password2";

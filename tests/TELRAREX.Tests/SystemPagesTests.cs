@@ -71,7 +71,7 @@ namespace TELRAREX.Tests
             page = new timeSet(form.ap, "Admin", form);
             Ui.Get<CheckBox>(page, "NTP").Checked = true;
             Ui.Get<TextBox>(page, "ntpserver").Text = " ";
-            Assert.Equal(new[] { "The NTP server could not be empty." }, Answering("OK", () => Ui.Click(page, "timeSet_btn_save")));
+            Assert.Equal(new[] { "The NTP server could not be empty." }, Ui.Answering("OK", () => Ui.Click(page, "timeSet_btn_save")));
             Assert.False(File.Exists(setIni));
             Assert.False(form.ap.NTP);
             form.Close();
@@ -96,7 +96,7 @@ namespace TELRAREX.Tests
             using (var sink = new SmtpSink.SmtpSink("127.0.0.14", 25))
             {
                 var form = Smtp("mailer@example.com");
-                Assert.Empty(Ui.Dismissing(() => Ui.Click(form, "SMTP_btn_test")));
+                Assert.Empty(Ui.Answering("OK", () => Ui.Click(form, "SMTP_btn_test")));
                 var mail = Assert.Single(sink.Mails);
                 Assert.Equal(new[] { "one@example.com", "two@example.com" }, mail.To);
                 Assert.Equal("[TELRAREX] test", mail.Header("Subject"));
@@ -115,7 +115,7 @@ namespace TELRAREX.Tests
         {
             using (var sink = new SmtpSink.SmtpSink("127.0.0.14", 25))
             {
-                var texts = Answering("OK", () => Ui.Click(Smtp(""), "SMTP_btn_test"));
+                var texts = Ui.Answering("OK", () => Ui.Click(Smtp(""), "SMTP_btn_test"));
                 Assert.Equal("Username could not empty .", Assert.Single(texts));
                 Assert.Empty(sink.Mails);
             }
@@ -166,32 +166,11 @@ namespace TELRAREX.Tests
             Assert.Equal("video", LogIn("director.two", "password3"));
 
             row.Cells[0].Value = true;
-            Answering("Yes", () => Ui.Click(page, "userList_button_remove"));
+            Ui.Answering("Yes", () => Ui.Click(page, "userList_button_remove"));
             Assert.Equal(admin, File.ReadAllText("user/user"));
             Assert.Null(LogIn("director.two", "password3"));
             page.Close();
         }
 
-        /// <summary>
-        /// Clicks the button with that text in each message box that opens during the action and returns
-        /// the boxes' messages (Mono's message box draws its text, keeping it in msgbox_text).
-        /// </summary>
-        internal static string[] Answering(string button, Action action)
-        {
-            var texts = new System.Collections.Generic.List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                {
-                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
-                    box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); timer.Dispose(); }
-            return texts.ToArray();
-        }
     }
 }

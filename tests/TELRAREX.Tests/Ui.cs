@@ -86,9 +86,10 @@ namespace TELRAREX.Tests
         }
 
         /// <summary>
-        /// Runs an action that may show message boxes; each one is closed as it opens, and its text is returned.
+        /// Clicks the button with that text in each message box that opens during the action and returns
+        /// the boxes' messages (Mono's message box draws its text, keeping it in msgbox_text).
         /// </summary>
-        public static string[] Dismissing(Action action)
+        public static string[] Answering(string button, Action action)
         {
             var texts = new System.Collections.Generic.List<string>();
             var timer = new Timer { Interval = 50 };
@@ -96,8 +97,8 @@ namespace TELRAREX.Tests
             {
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
                 {
-                    texts.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
-                    box.Close();
+                    texts.Add((string)box.GetType().GetField("msgbox_text", Any).GetValue(box));
+                    box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
                 }
             };
             timer.Start();
