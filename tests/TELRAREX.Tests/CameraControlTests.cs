@@ -105,9 +105,7 @@ namespace TELRAREX.Tests
         {
             Ui.Get<CheckBox>(page, "cb_selectAll").Checked = false;
             Ui.Click(page, "cb_selectAll");
-            var box = Ui.Get<ComboBox>(page, "deviceList_cb_controls");
-            box.SelectedItem = box.Items.Cast<object>().First(i => (string)i.GetType().GetProperty("Value")?.GetValue(i) == value);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(box, new object[] { EventArgs.Empty });
+            DeviceListTests.Choose(page, "deviceList_cb_controls", value);
         }
 
         string Status() => page.LC_searchList[Mac][4];
@@ -176,12 +174,7 @@ namespace TELRAREX.Tests
             Show();
             string folder = Directory.CreateDirectory(Path.Combine(db.Dir, "export")).FullName;
             int exports = (int)camera.State()["Camera"]["ProfileExports"];
-            DeviceListTests.Answering(() => Control("serviceData"), form =>
-            {
-                var dialog = Ui.Get<FolderBrowserDialog>(form, "owner");
-                dialog.SelectedPath = folder;
-                Ui.Get<Button>(dialog, "okButton").PerformClick();
-            });
+            DeviceListTests.Answering(() => Control("serviceData"), form => DeviceListTests.ChooseFolder(form, folder));
             DeviceListTests.Wait(() => !Ui.Get<bool>(page, "controls_serviceData_runing"));
 
             string file = Assert.Single(Directory.GetFiles(folder));

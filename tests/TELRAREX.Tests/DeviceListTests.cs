@@ -139,11 +139,11 @@ namespace TELRAREX.Tests
 
         private static string[] Names(deviceList page) => Rows(page).Select(r => r["DataGrid_deviceName"]).ToArray();
 
-        private static void Raise(object control, string on, EventArgs e) =>
+        internal static void Raise(object control, string on, EventArgs e) =>
             control.GetType().GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
 
         /// <summary>A click on a cell of the device's row.</summary>
-        private static void ClickCell(deviceList page, string mac, string column)
+        internal static void ClickCell(deviceList page, string mac, string column)
         {
             var grid = Grid(page);
             int row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["DataGrid_deviceMAC"].Value == mac).Index;
@@ -151,7 +151,7 @@ namespace TELRAREX.Tests
         }
 
         /// <summary>Picks the item whose value is given in the Controls or Actions box.</summary>
-        private static void Choose(deviceList page, string box, string value)
+        internal static void Choose(deviceList page, string box, string value)
         {
             var combo = Ui.Get<ComboBox>(page, box);
             combo.SelectedItem = combo.Items.Cast<object>().First(i => (string)i.GetType().GetProperty("Value")?.GetValue(i) == value);
@@ -206,6 +206,14 @@ namespace TELRAREX.Tests
             T Part<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
             Part<ComboBox>("fileNameComboBox").Text = path;
             Part<Button>("openSaveButton").PerformClick();
+        }
+
+        /// <summary>Mono's folder dialog: sets the folder and presses OK.</summary>
+        internal static void ChooseFolder(Form form, string folder)
+        {
+            var dialog = (FolderBrowserDialog)form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+            dialog.SelectedPath = folder;
+            ((Button)typeof(FolderBrowserDialog).GetField("okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
         }
 
         // ---- devices as the program stores them ----

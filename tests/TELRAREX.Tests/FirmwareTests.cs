@@ -67,38 +67,11 @@ namespace TELRAREX.Tests
         private static string Firmware(deviceList page, string mac) =>
             DeviceListTests.Rows(page).FirstOrDefault(r => r["DataGrid_deviceMAC"] == mac)?["DataGrid_deviceFireware"];
 
-        private static JObject State(string ip)
-        {
-            try { using (var web = new WebClient()) return JObject.Parse(web.DownloadString($"http://{ip}/standin/state")); }
-            catch (WebException) { return null; }
-        }
-
-        private static void Raise(object control, string on, EventArgs e) =>
-            control.GetType().GetMethod(on, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null).Invoke(control, new object[] { e });
-
-        private static void ClickCell(deviceList page, string mac, string column)
-        {
-            var grid = DeviceListTests.Grid(page);
-            int row = grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["DataGrid_deviceMAC"].Value == mac).Index;
-            Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(grid.Columns[column].Index, row));
-        }
-
         /// <summary>Ticks the device and picks the item of the Controls box.</summary>
         private static void Control(deviceList page, string mac, string value)
         {
-            ClickCell(page, mac, "DataGrid_Select");
-            var combo = Ui.Get<ComboBox>(page, "deviceList_cb_controls");
-            combo.SelectedItem = combo.Items.Cast<object>().First(i => (string)i.GetType().GetProperty("Value").GetValue(i) == value);
-            Raise(combo, "OnSelectionChangeCommitted", EventArgs.Empty);
-        }
-
-        /// <summary>Mono's file dialog: types the path and presses Open.</summary>
-        private static void ChooseFile(Form dialog, string path)
-        {
-            var owner = (FileDialog)dialog.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-            T Part<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-            Part<ComboBox>("fileNameComboBox").Text = path;
-            Part<Button>("openSaveButton").PerformClick();
+            DeviceListTests.ClickCell(page, mac, "DataGrid_Select");
+            DeviceListTests.Choose(page, "deviceList_cb_controls", value);
         }
 
         [Fact]
@@ -112,10 +85,10 @@ namespace TELRAREX.Tests
             var page = Open(mac);
             DeviceListTests.Wait(() => page.LC_searchList[mac][4] == "ready" && Firmware(page, mac) == "VCAO0123");
 
-            DeviceListTests.Answering(() => Control(page, mac, "upgradeMasterFW"), dialog => ChooseFile(dialog, image));
+            DeviceListTests.Answering(() => Control(page, mac, "upgradeMasterFW"), dialog => DeviceListTests.ChooseFile(dialog, image));
 
             DeviceListTests.Wait(() => Firmware(page, mac) == "VCAO0200", 60);
-            Assert.Equal("VCAO0200", (string)State(ip)["Firmware"]);
+            Assert.Equal("VCAO0200", (string)DeviceStandIns.State(ip)["Firmware"]);
         }
 
         [Fact]
@@ -160,7 +133,7 @@ namespace TELRAREX.Tests
 
                 Control(page, mac, "OneClickUpdate");
 
-                DeviceListTests.Wait(() => (string)State(ip)?["Firmware"] == "VCAO0200");
+                DeviceListTests.Wait(() => (string)DeviceStandIns.State(ip)?["Firmware"] == "VCAO0200");
                 DeviceListTests.Wait(() => !Directory.Exists(Path.Combine(".", "Firmware")));
                 lock (asked) Assert.Equal(new[] { "/fw/VCAO0200.zip" }, asked);
             }
@@ -177,9 +150,9 @@ namespace TELRAREX.Tests
             DeviceListTests.Wait(() => Firmware(page, "AA:BB:CC:00:09:30") == "1.0.0*");
             Assert.Equal("1.2.0", Firmware(page, "AA:BB:CC:00:09:31"));
 
-            ClickCell(page, "AA:BB:CC:00:09:31", "DataGrid_deviceFireware");
+            DeviceListTests.ClickCell(page, "AA:BB:CC:00:09:31", "DataGrid_deviceFireware");
             Assert.Empty(Application.OpenForms.OfType<DeviceList.FirmwareUpdate.FirmwareUpdate>());
-            ClickCell(page, "AA:BB:CC:00:09:30", "DataGrid_deviceFireware");
+            DeviceListTests.ClickCell(page, "AA:BB:CC:00:09:30", "DataGrid_deviceFireware");
             var dialog = Application.OpenForms.OfType<DeviceList.FirmwareUpdate.FirmwareUpdate>().Single();
             Ui.Click(dialog, "release_notes");
 

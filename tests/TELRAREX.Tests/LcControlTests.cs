@@ -63,9 +63,7 @@ namespace TELRAREX.Tests
         {
             Ui.Get<CheckBox>(page, "cb_selectAll").Checked = false;
             Ui.Click(page, "cb_selectAll");
-            var box = Ui.Get<ComboBox>(page, "deviceList_cb_controls");
-            box.SelectedItem = box.Items.Cast<object>().First(i => (string)i.GetType().GetProperty("Value")?.GetValue(i) == value);
-            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", Any).Invoke(box, new object[] { EventArgs.Empty });
+            DeviceListTests.Choose(page, "deviceList_cb_controls", value);
         }
 
         private JObject State() => DeviceStandIns.State(ip);
@@ -155,12 +153,7 @@ namespace TELRAREX.Tests
             Show();
             string folder = Directory.CreateDirectory(Path.Combine(db.Dir, "export")).FullName;
 
-            DeviceListTests.Answering(() => Control("serviceData"), form =>
-            {
-                var dialog = (FolderBrowserDialog)form.GetType().GetField("owner", Any).GetValue(form);
-                dialog.SelectedPath = folder;
-                ((Button)typeof(FolderBrowserDialog).GetField("okButton", Any).GetValue(dialog)).PerformClick();
-            });
+            DeviceListTests.Answering(() => Control("serviceData"), form => DeviceListTests.ChooseFolder(form, folder));
             Wait(() => !Ui.Get<bool>(page, "controls_serviceData_runing"));
 
             Assert.Equal(new[] { "configuration.json", "debug_log.txt", "service_log.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(f => f));
@@ -180,12 +173,7 @@ namespace TELRAREX.Tests
             string file = Path.Combine(db.Dir, "lc.config");
             File.WriteAllText(file, configuration.ToString());
 
-            DeviceListTests.Answering(() => Control("importData"), dialog =>
-            {
-                var owner = (FileDialog)dialog.GetType().GetField("owner", Any).GetValue(dialog);
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = file;
-                ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(owner)).PerformClick();
-            });
+            DeviceListTests.Answering(() => Control("importData"), dialog => DeviceListTests.ChooseFile(dialog, file));
             WaitForBoot(2);
 
             Assert.Equal("Imported-50", (string)State()["Hostname"]);

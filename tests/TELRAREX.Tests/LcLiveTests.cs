@@ -46,19 +46,16 @@ namespace TELRAREX.Tests
             return page;
         }
 
-        static void Raise(Control control, string method, EventArgs e) =>
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { e });
-
         static void Press(object page, string button, Action whilePressed = null)
         {
             var control = Ui.Get<Control>(page, button);
             var e = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
             if (whilePressed != null)
             {
-                Raise(control, "OnMouseDown", e);
+                DeviceListTests.Raise(control, "OnMouseDown", e);
                 whilePressed();
             }
-            Raise(control, "OnMouseUp", e);
+            DeviceListTests.Raise(control, "OnMouseUp", e);
         }
 
         static void Until(Func<bool> condition, string what)
@@ -102,7 +99,7 @@ namespace TELRAREX.Tests
                 Assert.True(Ui.Get<bool>(page, "Mute"));
                 Assert.Equal("3", Ui.Get<ComboBox>(page, "realtime_combobox_layout").SelectedItem);
 
-                Raise(img, "OnDoubleClick", EventArgs.Empty);
+                DeviceListTests.Raise(img, "OnDoubleClick", EventArgs.Empty);
                 var full = page.Controls.OfType<Form2>().Single();
                 Assert.Equal("Room A - LC-Room1", full.Text);
                 Assert.Empty(full.Controls.Find("panel2", false));
@@ -112,7 +109,7 @@ namespace TELRAREX.Tests
                 Until(() => player.IsPlaying, "the player on rtsp://127.0.13.31:554/pgm");
 
                 img.BackgroundImage = null;
-                Raise(player, "OnDoubleClick", EventArgs.Empty);
+                DeviceListTests.Raise(player, "OnDoubleClick", EventArgs.Empty);
                 Assert.True(full.IsDisposed);
                 Assert.Equal(new[] { "tableLayoutPanel1" }, page.Controls.Cast<Control>().Select(c => c.Name));
                 Until(() => img.BackgroundImage != null, "frames again after the full view");
