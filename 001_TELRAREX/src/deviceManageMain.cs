@@ -174,8 +174,8 @@ namespace TELRAREX
             this.AutoScaleDimensions = new SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(984, 721);
-            this.Controls.Add(this.Device);
             this.Controls.Add(this.panel1);
+            this.Controls.Add(this.Device);
             this.Name = "deviceManageMain";
             this.Text = "deviceManageMain";
             this.FormClosed += new FormClosedEventHandler(this.deviceManageMain_FormClosed);

@@ -12,7 +12,7 @@ namespace TELRAREX
     {
         private APtimer ap;
         private main frm1;
-        IniManager iniManager = new IniManager(Application.StartupPath + "set.ini");
+        IniManager iniManager = new IniManager(Path.Combine(Application.StartupPath, "set.ini"));
         String timeSet_info_noserver = "The NTP server could not be empty.";
 
         /// <summary>

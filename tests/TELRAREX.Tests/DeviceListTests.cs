@@ -426,6 +426,30 @@ namespace TELRAREX.Tests
             Assert.Equal("", (string)Row("AA:00:00:00:06:83").groupName);
         }
 
+        [Fact]
+        public void Open_in_the_Manage_column_opens_the_device_admin_page_through_the_shell()
+        {
+            // The shell's stand-in hands the address on to xdg-open: here one that writes it down.
+            string opened = Path.Combine(db.Dir, "opened"), path = Environment.GetEnvironmentVariable("PATH");
+            File.WriteAllText(Path.Combine(db.Dir, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
+            Process.Start("chmod", "+x " + Path.Combine(db.Dir, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", db.Dir + ":" + path);
+            try
+            {
+                SaveLc("AA:BB:CC:00:06:C0", "LC-C0", "127.0.6.192");
+                var page = Open();
+                Wait(() => Names(page).Length == 1);
+
+                Assert.Empty(Ui.Answering("OK", () => ClickCell(page, "AA:BB:CC:00:06:C0", "DataGrid_deviceManage")));
+                Wait(() => File.Exists(opened) && File.ReadAllText(opened).EndsWith("\n"));
+                Assert.Equal("http://127.0.6.192/#/\n", File.ReadAllText(opened));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
         // ---- the rules the jobs rest on ----
 
         [Fact]

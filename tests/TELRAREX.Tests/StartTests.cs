@@ -1,5 +1,7 @@
 using System.Data;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -73,6 +75,33 @@ namespace TELRAREX.Tests
 
             main.logout();
             Assert.True(main.IsDisposed);
+            Assert.True(login.Visible);
+            login.Close();
+        }
+
+        [Fact]
+        public void A_click_at_the_log_out_icon_of_the_System_page_reaches_it_and_logs_out()
+        {
+            Directory.CreateDirectory("user");
+            File.WriteAllText("user/user", "admin.one,admin.one," + MD5.ToMD5("password1") + ",Admin,a@example.com,,\n");
+            var login = new loginpage();
+            login.Show();
+            Ui.Get<TextBox>(login, "account").Text = "admin.one";
+            Ui.Get<TextBox>(login, "password").Text = "password1";
+            Ui.Click(login, "login");
+            var window = login.mainform;
+            Ui.Click(Ui.Get<FlowLayoutPanel>(window, "menu").Controls["System"]);
+            var page = Ui.Get<Panel>(window, "container").Controls.OfType<deviceManageMain>().Single();
+            var icon = Ui.Get<PictureBox>(page, "pictureBox3");
+
+            // What a click at the icon's middle reaches: the topmost control there, all the way down.
+            var point = icon.PointToScreen(new Point(15, 15));
+            Control top = page;
+            for (Control child; (child = top.GetChildAtPoint(top.PointToClient(point))) != null;)
+                top = child;
+            Assert.Same(icon, top);
+            Ui.Click(top);
+            Assert.True(window.IsDisposed);
             Assert.True(login.Visible);
             login.Close();
         }

@@ -10,7 +10,7 @@ namespace TELRAREX.Tests
     public class SystemPagesTests : IDisposable
     {
         // The path APtimer, SMTP and timeSet give IniManager.
-        static readonly string setIni = Application.StartupPath + "set.ini";
+        static readonly string setIni = Path.Combine(Application.StartupPath, "set.ini");
         static readonly string admin = "admin.one,admin.one," + MD5.ToMD5("password1") + ",Admin,a@example.com,,\n";
 
         public SystemPagesTests() => Dispose();
@@ -54,6 +54,10 @@ namespace TELRAREX.Tests
                 // The stand-in counts a request once it has sent the answer, which may be later than the client reads it.
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => ntp.Requests > 0, 10000));
                 Assert.Equal(1, ntp.Requests);
+
+                // The next start reads them back.
+                var next = new APtimer();
+                Assert.Equal((true, berlin, "127.0.0.1", 1), (next.NTP, next.UtcIndex, next.ntpserverpath, next.udDate));
             }
             form.Close();
         }
