@@ -115,7 +115,7 @@ namespace TELRAREX
                                 string recoding = "";
                                 string status_temp = "";
 
-                                // Keeps the status already shown for a known IP. A new IP starts
+                                // Keeps the status already shown for a known MAC. A new MAC starts
                                 // as Standby.
                                 if (LC_searchList.ContainsKey(MAC))
                                 {
@@ -131,10 +131,9 @@ namespace TELRAREX
                                 string progress_temp = LC_searchList.Keys.Contains(MAC) ? LC_searchList[MAC][16] : "";
                                 lock (deviceList.LC_searchList_Lock)
                                 {
-                                    // Entries are keyed by IP, so when rows share an IP the last
-                                    // one read wins. Indexes 3 and 8 stay blank when authorization
-                                    // is empty. Entries are only added or overwritten here, never
-                                    // removed.
+                                    // Entries are keyed by MAC. Indexes 3 and 8 stay blank when
+                                    // authorization is empty. Entries are only added or overwritten
+                                    // here, never removed.
                                     LC_searchList[MAC] = new string[] { deviceName, groupName??"", IP, String.IsNullOrEmpty(authorization) ? "" : deviceVersion, status_temp, MAC, 
                                         adminURL, apiURLV, String.IsNullOrEmpty(authorization) ? "" : authorization, deviceVersion, location, 
                                         deviceAccount,devicePassword,recoding,model,devicetype,progress_temp};

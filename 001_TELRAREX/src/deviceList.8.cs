@@ -104,7 +104,7 @@ namespace TELRAREX
                                     LC_searchList.Remove(MAC);
                             }
 
-                            // Mended: the database lock first, then the list lock, the order
+                            // The database lock first, then the list lock, the order
                             // bw_UpdateLCData takes them in; the other order could deadlock the UI
                             // thread with that worker.
                             lock (SQLLite.dbLock_deviceList)
