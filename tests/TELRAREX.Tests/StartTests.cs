@@ -83,7 +83,7 @@ namespace TELRAREX.Tests
         public void A_click_at_the_log_out_icon_of_the_System_page_reaches_it_and_logs_out()
         {
             Directory.CreateDirectory("user");
-            File.WriteAllText("user/user", "admin.one,admin.one," + MD5.ToMD5("password1") + ",Admin,a@example.com,,\n");
+            File.WriteAllText("user/user", SystemPagesTests.admin);
             var login = new loginpage();
             login.Show();
             Ui.Get<TextBox>(login, "account").Text = "admin.one";

@@ -11,7 +11,7 @@ namespace TELRAREX.Tests
     {
         // The path APtimer, SMTP and timeSet give IniManager.
         static readonly string setIni = Path.Combine(Application.StartupPath, "set.ini");
-        static readonly string admin = "admin.one,admin.one," + MD5.ToMD5("password1") + ",Admin,a@example.com,,\n";
+        internal static readonly string admin = "admin.one,admin.one," + MD5.ToMD5("password1") + ",Admin,a@example.com,,\n";
 
         public SystemPagesTests() => Dispose();
 
