@@ -127,9 +127,9 @@ namespace TELRAREX
                         // config_file is a shared field that LC_controls_importData reads. It must
                         // be loaded with this device's file right before that call, because each
                         // loop pass overwrites it.
-                        config_file = File.ReadAllBytes(device_filePath[devicemac]);
                         try
                         {
+                            config_file = File.ReadAllBytes(device_filePath[devicemac]);
                             if (await LC_controls_importData(
                                     devicemac
                                 ) == true)
@@ -163,14 +163,22 @@ namespace TELRAREX
 
                         // Profile_Load_GS signals success by returning exactly "Completed". Any
                         // other string is treated as failure.
-                        IsloadOK = await new ProfileLoad().Profile_Load_GS(
-                            device_name,
-                            device_ip,
-                            device_filePath[devicemac],
-                            projectName_use,
-                            onvifProfile_file,
-                            devicesoftwareVersion
-                            );
+                        try
+                        {
+                            IsloadOK = await new ProfileLoad().Profile_Load_GS(
+                                device_name,
+                                device_ip,
+                                device_filePath[devicemac],
+                                projectName_use,
+                                onvifProfile_file,
+                                devicesoftwareVersion
+                                );
+                        }
+                        catch (Exception ex)
+                        {
+                            log.writelog("Device", "", $"{devicemodel} {device_ip} Import Failed \r\n{ex}");
+                            IsloadOK = "Failed";
+                        }
                         if (IsloadOK == "Completed")
                         {
                             new Thread(() =>
