@@ -92,6 +92,8 @@ namespace TELRAREX
                         // lambda captures mAuthorization as it is at this point.
                         Thread thread2 = new Thread(() =>
                         {
+                            try
+                            {
                             // Upload acceptance does not mean the update has finished. The thread
                             // waits a fixed 200 s before rebooting, then 10 s more before the
                             // first status check. A device that drops and comes back after two 5 s
@@ -128,6 +130,11 @@ namespace TELRAREX
                                 LC_searchList[mac][4] = "ready";
                             }
                             NeedGetStatus = true;
+                            }
+                            catch (Exception ex)
+                            {
+                                log.writelog("Error", loginUserName, $"devicelist upgreadeFW reboot fail {ex}");
+                            }
                         });
                         thread2.Start();
                         return "OK";
@@ -156,6 +163,8 @@ namespace TELRAREX
                                 log.writelog("Message", loginUserName, "devicelist upgreadeFW relogin sucess update sucess wait reboot MAC:" + mac);
                                 Thread thread3 = new Thread(() =>
                                 {
+                                    try
+                                    {
                                     Thread.Sleep(200 * 1000);
                                     log.writelog("Message", loginUserName, "devicelist upgreadeFW update sucess rebooting MAC:" + mac);
                                     device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
@@ -183,6 +192,11 @@ namespace TELRAREX
                                         LC_searchList[mac][4] = "ready";
                                     }
                                     NeedGetStatus = true;
+                                    }
+                                    catch (Exception ex)
+                                    {
+                                        log.writelog("Error", loginUserName, $"devicelist upgreadeFW reboot fail {ex}");
+                                    }
                                 });
                                 thread3.Start();
                                 return "OK";
@@ -649,10 +663,9 @@ namespace TELRAREX
                         break;
                 }
 
-                // The pause is 1,000 × 1,000 ms = 1,000,000 ms, about 16.7 minutes between status
-                // queries. A 401 or 405 reply, or any unhandled code, is therefore rechecked only
-                // after that interval.
-                Thread.Sleep(1000 * 1000);
+                // The pause is 1,000 ms between status queries. A 401 or 405 reply, or any
+                // unhandled code, is therefore rechecked after that interval.
+                Thread.Sleep(1000);
                 result = device_getData(("http://" + mIP + "/api/system/firmware"), mAuthorization);
             }
         }
@@ -705,6 +718,8 @@ namespace TELRAREX
                 foreach (var select_device_mac in controls_List)
                 {
                     var deviceMAC = select_device_mac;
+                    try
+                    {
                     var deviceIP = LC_searchList[deviceMAC][2];
                     var Authorization = LC_searchList[deviceMAC][8];
                     var deviceName = LC_searchList[deviceMAC][0];
@@ -812,6 +827,11 @@ namespace TELRAREX
                                 LC_searchList[deviceMAC][16] = "5Device Fail to Restart.";
                             }
                         }
+                    }
+                    }
+                    catch (Exception ex)
+                    {
+                        log.writelog("Error", loginUserName, $"devicelist reboot fail message:{ex}\tMAC:{select_device_mac}");
                     }
                     // Token, index 9 and the status column are cleared after every device,
                     // whatever the outcome, so the next operation has to log in again. ContainsKey
