@@ -102,9 +102,7 @@ namespace TELRAREX.RealTime
                     return "rtsp://" + username + ":" + password + "@" + ip + ":8557/h264";
                 }
 
-                // Both markers must be in the same string. A firmware with only one of them falls
-                // through to the later tests.
-                if (firmware.Contains("VYA") && firmware.Contains("VYB"))
+                if (firmware.Contains("VYA") || firmware.Contains("VYB"))
                 {
                     return "rtsp://" + username + ":" + password + "@" + ip + ":8557/h264";
                 }

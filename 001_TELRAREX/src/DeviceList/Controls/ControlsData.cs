@@ -111,7 +111,7 @@ namespace TELRAREX.DeviceList.Controls
             {
                 return "modeE_chunk";
             }
-            else if (firmware.Contains("VYA") && firmware.Contains("VYB"))//VY
+            else if (firmware.Contains("VYA") || firmware.Contains("VYB"))//VY
             {
                 return "modeF";
             }
