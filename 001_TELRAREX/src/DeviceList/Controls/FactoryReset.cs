@@ -203,6 +203,7 @@ namespace TELRAREX.DeviceList.Controls
             try
             {
                 HttpResponseMessage ResponseMessage = await Http_Client.PostAsync(uril, PostContent);
+                ResponseMessage.EnsureSuccessStatusCode();
                 log.writelog("Device", "", "Resetting device OK. ip:" + ip);
                 return "OK";
             }
@@ -239,7 +240,7 @@ namespace TELRAREX.DeviceList.Controls
             //reset  
             try
             {
-                var Response = await Http_Client.GetAsync(requestUrl).Result.Content.ReadAsStringAsync();
+                var Response = await (await Http_Client.GetAsync(requestUrl)).EnsureSuccessStatusCode().Content.ReadAsStringAsync();
                 log.writelog("Device", "", "Resetting device OK. ip:" + ip);
                 return "OK";
             }
