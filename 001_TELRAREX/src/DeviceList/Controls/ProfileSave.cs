@@ -114,10 +114,13 @@ namespace TELRAREX.DeviceList.Controls
             process.StartInfo.CreateNoWindow = true;
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process.StartInfo.FileName = "curl";
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.RedirectStandardInput = true;
+            process.StartInfo.RedirectStandardOutput = true;
             process.StartInfo.ArgumentList.Add("--trace");
-            process.StartInfo.ArgumentList.Add("profilesave.txt");
+            process.StartInfo.ArgumentList.Add("-");
             process.StartInfo.ArgumentList.Add("-H");
-            process.StartInfo.ArgumentList.Add($"Authorization: Basic {Convert.ToBase64String(bytes)} ");
+            process.StartInfo.ArgumentList.Add("@-");
             process.StartInfo.ArgumentList.Add("-d");
             process.StartInfo.ArgumentList.Add("");
             process.StartInfo.ArgumentList.Add("-s");
@@ -126,16 +129,19 @@ namespace TELRAREX.DeviceList.Controls
             process.StartInfo.ArgumentList.Add("./Save.bin");
             Trace.WriteLine("curl " + uri);
             process.Start();
+            process.StandardInput.Write($"Authorization: Basic {Convert.ToBase64String(bytes)} " + "\n");
+            process.StandardInput.Close();
+            string trace = await process.StandardOutput.ReadToEndAsync();
             process.WaitForExit();
             try
             {
-                File.Copy("./Save.bin", filepath);
+                File.Copy("./Save.bin", filepath, true);
                 File.Delete("./Save.bin");
             }
-            catch { }
+            catch { return false; }
             #endregion
 
-            if (File.ReadAllText("profilesave.txt").Contains("Failed"))
+            if (trace.Contains("Failed"))
 				return false;
             else
                 return true;
@@ -204,7 +210,7 @@ namespace TELRAREX.DeviceList.Controls
                     sb.AppendLine("POST /cgi/presetfilesave.cgi HTTP/1.1");
                     sb.AppendLine("Accept-Encoding: gzip, deflate");
                     sb.AppendLine($"Authorization: Basic {Convert.ToBase64String(Encoding.ASCII.GetBytes(username + ":" + password))}");
-                    sb.AppendLine("Connection: keep-alive");
+                    sb.AppendLine("Connection: close");
                     sb.AppendLine("Content-Length: 0");
                     sb.AppendLine($"Host: {ip}");
                     sb.AppendLine();
@@ -319,7 +325,7 @@ namespace TELRAREX.DeviceList.Controls
             string encryptPassword;
 
             // Get Encrypted Password
-            string encryptPassword_URL = $"http://{ip}/fcgi/do?action=Encrypt&UserName={username}&Password={password}&_={DateTime.Now.ToString("yyyyMMddssmmfff")}";
+            string encryptPassword_URL = $"http://{ip}/fcgi/do?action=Encrypt&UserName={Uri.EscapeDataString(username)}&Password={Uri.EscapeDataString(password)}&_={DateTime.Now.ToString("yyyyMMddssmmfff")}";
             string encryptPassword_response = await httpclient.GetAsync(encryptPassword_URL).Result.Content.ReadAsStringAsync();
             encryptPassword = Get_HTML_ElementValue(encryptPassword_response, "hcSingleResult", "value");
             TELRAREX.log.writelog("Save_Profile_VCE", ip, "SaveProfile VCE,encryptPassword received");
