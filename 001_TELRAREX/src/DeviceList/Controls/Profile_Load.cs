@@ -83,10 +83,11 @@ namespace TELRAREX.DeviceList.Controls
 
             try
             {
-                System.IO.File.Copy(file, @"./Load.bin");
+                System.IO.File.Copy(file, @"./Load.bin", true);
             }
             catch
             {
+                return false;
             }
 
             Process batRun = new Process();
@@ -104,7 +105,9 @@ namespace TELRAREX.DeviceList.Controls
 
 
             System.Threading.Thread.Sleep(1000);
-            if (System.IO.File.ReadAllText("load.txt").Contains("Failed"))
+            string traceText = System.IO.File.ReadAllText("load.txt");
+            System.IO.File.Delete("load.txt");
+            if (traceText.Contains("Failed"))
             {
                 return false;
             }
@@ -227,7 +230,7 @@ namespace TELRAREX.DeviceList.Controls
             cookieContainer.Add(deviceUri, new Cookie("onRemCookie", "false"));
             try
             {
-                string Pasword_Encode = await client.GetAsync($"http://{ip}/fcgi/do?action=Encrypt&UserName={username}&Password={password}&_=" + DateTime.Now.ToString("yyyyMMddssmmfff")).Result.Content.ReadAsStringAsync();
+                string Pasword_Encode = await client.GetAsync($"http://{ip}/fcgi/do?action=Encrypt&UserName={Uri.EscapeDataString(username)}&Password={Uri.EscapeDataString(password)}&_=" + DateTime.Now.ToString("yyyyMMddssmmfff")).Result.Content.ReadAsStringAsync();
                 string Encrypt_Password = Get_HTML_ElementValue(Pasword_Encode, "hcSingleResult", "value");
                 cookieContainer.Add(deviceUri, new Cookie("Password", Encrypt_Password));
 
@@ -283,13 +286,14 @@ namespace TELRAREX.DeviceList.Controls
                     if (uploadFile_post.StatusCode == HttpStatusCode.OK)
                     {
                         string GetUpdateStatus = null;
+                        Stopwatch pollTimer = Stopwatch.StartNew();
                         do
                         {
                             GetUpdateStatus = await client.GetAsync("http://" + ip + "/fcgi/do?id=4&id=1&Operation=GetDivContent&DivName=divUpgradeStatus&_=" + DateTime.Now.ToString("yyyyMMddssmmfff")).Result.Content.ReadAsStringAsync();
                             Trace.WriteLine("trace Update:" + GetUpdateStatus);
                             string matchStatus = Get_HTML_ElementValue(GetUpdateStatus, "hcUpgradeStatus_Div", "value");
 
-                            if (String.IsNullOrEmpty(matchStatus) || matchStatus == upgradeStatusDict["UPGRADE_FAILED_REBOOT"].Value)
+                            if (String.IsNullOrEmpty(matchStatus) || matchStatus == upgradeStatusDict["UPGRADE_FAILED_REBOOT"].Value || matchStatus == upgradeStatusDict["FW_VALIDATION_ERROR"].Value || matchStatus == upgradeStatusDict["SESSION_TIMEOUT"].Value)
                             {
                                 Returnbool = false;
                                 return Returnbool;
@@ -302,7 +306,8 @@ namespace TELRAREX.DeviceList.Controls
                                     return Returnbool;
                                 }
                             }
-                        } while (true);
+                            await Task.Delay(1000);
+                        } while (pollTimer.Elapsed.TotalSeconds < 600);
                     }
                     Returnbool = false;
                     return Returnbool;
@@ -345,7 +350,7 @@ namespace TELRAREX.DeviceList.Controls
             try
             {
                 // 請求密碼值
-                string Pasword_Encode = await client.GetAsync($"http://{ip}/fcgi/do?action=Encrypt&UserName={username}&Password={password}&_=1688005300071").Result.Content.ReadAsStringAsync();
+                string Pasword_Encode = await client.GetAsync($"http://{ip}/fcgi/do?action=Encrypt&UserName={Uri.EscapeDataString(username)}&Password={Uri.EscapeDataString(password)}&_=1688005300071").Result.Content.ReadAsStringAsync();
                 string Encrypt_Password = Get_HTML_ElementValue(Pasword_Encode, "hcSingleResult", "value");
                 cookies.Add(deviceUri, new Cookie("Password", Encrypt_Password));
 
