@@ -124,9 +124,9 @@ namespace TELRAREX.DeviceList.Controls
             data.Add("value", "0");
 
             var content = new StringContent(data.ToString(), Encoding.UTF8, "application/json");
-            await httpclient.PostAsync(uri, content);
+            HttpResponseMessage response = await httpclient.PostAsync(uri, content);
 
-            return true;
+            return response.IsSuccessStatusCode;
         }
 
         private async Task<bool> Method_B(string username, string password, string ip)
