@@ -184,7 +184,7 @@ namespace TELRAREX.DeviceList.Controls
             try
             {
                 var result = await client.PostAsync(apiUrl, SendParam);
-                return "OK";
+                return result.IsSuccessStatusCode ? "OK" : "Error";
             }
             catch (Exception)
             {
