@@ -297,13 +297,13 @@ namespace TELRAREX
         }
 
         /// <summary>
-        /// num is the block index from Change_Page. More is hidden only when num equals maxPage / 5
-        /// in integer division. With 12 pages that is 2, the block showing 11–15, and buttons past
+        /// num is the block index from Change_Page. More is hidden only when num equals
+        /// (maxPage - 1) / 5 in integer division. With 12 pages that is 2, the block showing 11–15, and buttons past
         /// maxPage are hidden, leaving 11 and 12.
         /// </summary>
         private void Hide_Page_Button(int maxPage, int num)
         {
-            if (num == maxPage / 5) { MoreButton.Visible = false; }
+            if (num == (maxPage - 1) / 5) { MoreButton.Visible = false; }
             else { MoreButton.Visible = true; }
             foreach (System.Windows.Forms.Button bt_Temp in Page_Button_TableLayoutPanel.Controls)
             {
