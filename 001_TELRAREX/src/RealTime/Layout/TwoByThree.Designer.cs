@@ -34,18 +34,19 @@ public class TwoByThree : Form
 
 	private void VlcLibDirectoryNeeded(object? sender, Vlc.DotNet.Forms.VlcLibDirectoryNeededEventArgs e)
 	{
-		if (new FileInfo(System.Reflection.Assembly.GetEntryAssembly()?.Location ?? string.Empty).DirectoryName == null)
+		string? currentDirectory = new FileInfo(System.Reflection.Assembly.GetEntryAssembly()?.Location ?? string.Empty).DirectoryName;
+		if (currentDirectory == null)
 		{
 			return;
 		}
 
 		if (IntPtr.Size == 4)
 		{
-			e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(".\\libvlc\\win-x86\\"));
+			e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentDirectory, "libvlc\\win-x86\\"));
 		}
 		else
 		{
-			e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(".\\libvlc\\win-x64\\"));
+			e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentDirectory, "libvlc\\win-x64\\"));
 		}
 
 		if (!e.VlcLibDirectory.Exists)
