@@ -49,9 +49,9 @@ namespace TELRAREX.RealTime.Layout
             // IntPtr.Size is 4 only in a 32-bit process, so the native libraries must match the
             // process's bitness, not the operating system's.
             if (IntPtr.Size == 4)
-                e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(@".\libvlc\win-x86\"));
+                e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentAssembly.DirectoryName, @"libvlc\win-x86\"));
             else
-                e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(@".\libvlc\win-x64\"));
+                e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentAssembly.DirectoryName, @"libvlc\win-x64\"));
 
             // If the user cancels the dialog, the missing path stays set.
             if (!e.VlcLibDirectory.Exists)
