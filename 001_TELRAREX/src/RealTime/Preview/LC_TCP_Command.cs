@@ -22,6 +22,7 @@ internal class ModbudTCPCommands
         try
         {
             HttpWebResponse resopnse = (HttpWebResponse)pause_stop_request.GetResponse();
+            resopnse.Close();
         }
         catch (System.Exception)
         {
@@ -40,6 +41,7 @@ internal class ModbudTCPCommands
         try
         {
             HttpWebResponse resopnse = (HttpWebResponse)pause_stop_request.GetResponse();
+            resopnse.Close();
         }
         catch (System.Exception)
         {
