@@ -180,9 +180,9 @@ namespace TELRAREX.RealTime
             // because Group_Combobox_SelectionChangeCommitted builds the device list with the same
             // filter over the same Get_Value order.
             List<string> ips = data.Keys.Where(mac => data[mac][1].Split(",").Contains(groupName) || Group_Combobox.SelectedItem.ToString() == "All").Select(mac => data[mac][2]).ToList();
-            // With no devices in the group, the current contents of FormContainer stay as they
-            // are.
-            if (ips.Count <= 0)
+            // With no devices in the group, or no device selected, the current contents of
+            // FormContainer stay as they are.
+            if (ips.Count <= 0 || Device_ComboBox.SelectedIndex < 0)
             {
                 return;
 
@@ -244,12 +244,11 @@ namespace TELRAREX.RealTime
 
             if (currentDirectory == null)
                 return;
-            // A 4-byte pointer means a 32-bit process. The path resolves against the working
-            // directory, while currentDirectory is only checked for null.
+            // A 4-byte pointer means a 32-bit process.
             if (IntPtr.Size == 4)
-                e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(@".\libvlc\win-x86\"));
+                e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentDirectory, @"libvlc\win-x86\"));
             else
-                e.VlcLibDirectory = new DirectoryInfo(Path.GetFullPath(@".\libvlc\win-x64\"));
+                e.VlcLibDirectory = new DirectoryInfo(Path.Combine(currentDirectory, @"libvlc\win-x64\"));
 
             // If the user cancels the dialog, the missing directory is left in place.
             if (!e.VlcLibDirectory.Exists)
@@ -377,13 +376,12 @@ namespace TELRAREX.RealTime
             }
             string url = RealTimeData.Real_Time_URL_Mode(firmware, ip, username, password);
             string[] options = { ":network-caching=400", ":file-caching=1000", ":rtsp-timeout=100" };
-            // The connecting image is set and Play is run off the UI thread. Play shares Vlc_Lock
+            // The connecting image is set here and Play is run off the UI thread. Play shares Vlc_Lock
             // with the Stop issued in Device_Player_VlcConctrol_Stopped, so the two never overlap
             // on a control.
+            control.BackgroundImage = Properties.Resources.icon_real_time_preview_status_connecting;
             ThreadPool.QueueUserWorkItem(_ =>
             {
-                control.BackgroundImage = Properties.Resources.icon_real_time_preview_status_connecting;
-
                 bool isPlaying = false;
                 int timeoutMilliseconds = 5000; // 最多等 5 秒
                 Task.Run(() =>
@@ -406,7 +404,7 @@ namespace TELRAREX.RealTime
                     }
                     if (!isPlaying)
                     {
-                        control.BackgroundImage = Properties.Resources.icon_real_time_preview_status_livestream_unavailable;
+                        control.BeginInvoke((Action)(() => control.BackgroundImage = Properties.Resources.icon_real_time_preview_status_livestream_unavailable));
                     }
 
                 });
