@@ -17,6 +17,7 @@ namespace TELRAREX
 {
     public partial class realTimeVideo : Form
     {
+        private Thread controlmove_thread;
         private void realtime_combobox_controlleft_MouseDown(object sender, MouseEventArgs e)
         {
             // controllpush stays true while the button is held. The worker sends one move command
@@ -47,6 +48,7 @@ namespace TELRAREX
                     }
                     ));
                     t.Start();
+                    controlmove_thread = t;
                 }
            
             }
@@ -58,6 +60,7 @@ namespace TELRAREX
             // The flag is cleared before the stop command goes out, so the waiting thread started
             // on MouseDown ends.
             controllpush = false;
+            var prev_thread = controlmove_thread;
 
             if (dvr_ip.Length > 0)
             {
@@ -65,6 +68,7 @@ namespace TELRAREX
                 {
                     Thread t = new Thread(new ThreadStart(async delegate
                     {
+                        prev_thread?.Join();
                         commendToDevice_ModbusTCP(dvr_ip, TCPCommandArray.commandArray_setmove(Camera, "s", 12));
                     }
                 ));
@@ -93,6 +97,7 @@ namespace TELRAREX
                     }
                 ));
                     t.Start();
+                    controlmove_thread = t;
                 }
             }
             realtime_btn_controlright.Image = Resources.right_pressed;
@@ -102,12 +107,14 @@ namespace TELRAREX
         {
             var dvr_ip = LCform[selLC].ip;
             controllpush = false;
+            var prev_thread = controlmove_thread;
             if (dvr_ip.Length > 0)
             {
                 lock (control_lock)
                 {
                     Thread t = new Thread(new ThreadStart(async delegate
                     {
+                        prev_thread?.Join();
                         commendToDevice_ModbusTCP(dvr_ip, TCPCommandArray.commandArray_setmove(Camera, "s", 12));
                     }
                 ));
@@ -137,6 +144,7 @@ namespace TELRAREX
                     }
                 ));
                     t.Start();
+                    controlmove_thread = t;
                 }
             }
             realtime_btn_controldown.Image = Resources.down_pressed;
@@ -146,12 +154,14 @@ namespace TELRAREX
         {
             var dvr_ip = LCform[selLC].ip;
             controllpush = false;
+            var prev_thread = controlmove_thread;
             if (dvr_ip.Length > 0)
             {
                 lock (control_lock)
                 {
                     Thread t = new Thread(new ThreadStart(async delegate
                     {
+                        prev_thread?.Join();
                         commendToDevice_ModbusTCP(dvr_ip, TCPCommandArray.commandArray_setmove(Camera, "s", 12));
                     }
                 ));
@@ -182,6 +192,7 @@ namespace TELRAREX
                     }
                 ));
                     t.Start();
+                    controlmove_thread = t;
                 }
             }
         }
@@ -190,12 +201,14 @@ namespace TELRAREX
         {
             var dvr_ip = LCform[selLC].ip;
             controllpush = false;
+            var prev_thread = controlmove_thread;
             if (dvr_ip.Length > 0)
             {
                 lock (control_lock)
                 {
                     Thread t = new Thread(new ThreadStart(async delegate
                     {
+                        prev_thread?.Join();
                         commendToDevice_ModbusTCP(dvr_ip, TCPCommandArray.commandArray_setzoom(Camera, "s", 4));
                     }
                 ));
@@ -225,6 +238,7 @@ namespace TELRAREX
                     }
                 ));
                     t.Start();
+                    controlmove_thread = t;
                 }
             }
         }
@@ -233,12 +247,14 @@ namespace TELRAREX
         {
             var dvr_ip = LCform[selLC].ip;
             controllpush = false;
+            var prev_thread = controlmove_thread;
             if (dvr_ip.Length > 0)
             {
                 lock (control_lock)
                 {
                     Thread t = new Thread(new ThreadStart(async delegate
                     {
+                        prev_thread?.Join();
                         commendToDevice_ModbusTCP(dvr_ip, TCPCommandArray.commandArray_setzoom(Camera, "s", 4));
                     }
                 ));
@@ -603,7 +619,13 @@ namespace TELRAREX
                 s.StopStream();
             }
             var templcform = devicelist.FindAll(x => { return x.group == nowtabname.Split('_')[0]; });
-            // Same six-per-page mapping as the previous-page handler, one page further on.
+            // Same six-per-page mapping as the previous-page handler, one page further on. The
+            // last page may be short, so every slot's ip and token are cleared first.
+            for (int j = 0; j < LCform.Length; j++)
+            {
+                LCform[j].ip = "";
+                LCform[j].token = "";
+            }
             for (int i = 0; i + (LCstartindex * 6) < templcform.Count() && i < LCform.Length; i++)
             {
                 tableLayoutPanel3.Controls[i].Controls[1].BackgroundImage = null;
