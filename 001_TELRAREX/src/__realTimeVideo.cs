@@ -848,7 +848,7 @@ namespace TELRAREX
             {
                 lock (control_lock)
                 {
-                    new Thread(new ThreadStart(
+                    controlmove_thread = new Thread(new ThreadStart(
                     async () =>
                     {
                         this.commendToDevice_ModbusTCP(deviceIP, TCPCommandArray.commandArray_setmove(Camera, "u", 12));
@@ -858,7 +858,8 @@ namespace TELRAREX
                         }
 
                     }
-)).Start();
+));
+                    controlmove_thread.Start();
                 }
             }
             realtime_btn_controlup.Image = Properties.Resources.up_pressed;
@@ -872,6 +873,7 @@ namespace TELRAREX
             // controllpush is cleared before sending the stop, so the waiting MouseDown thread
             // ends.
             controllpush = false;
+            var prev_thread = controlmove_thread;
             if (deviceIP.Length > 0)
             {
                 lock (control_lock)
@@ -879,6 +881,7 @@ namespace TELRAREX
                     new Thread(new ThreadStart(
                     async () =>
                     {
+                        prev_thread?.Join();
                         // "s" with the same value stops the movement started by "u" on MouseDown.
                         this.commendToDevice_ModbusTCP(deviceIP, TCPCommandArray.commandArray_setmove(Camera, "s", 12));
 
