@@ -305,7 +305,7 @@ namespace TELRAREX
                             {
                                 message = message + LC_searchList[login][0] + " OK\n";
                                 string model = "";
-                                string authorization = Encoding.ASCII.GetBytes(account + ":" + password).ToString();
+                                string authorization = Convert.ToBase64String(Encoding.ASCII.GetBytes(account + ":" + password));
                                 if (DeviceType == "Onvif")
                                 {
                                     var temp_Url = LC_searchList[login][7];

@@ -409,7 +409,7 @@ namespace TELRAREX
                 string authorization = "";
                 if (deviceStatus)
                 {
-                    authorization = Encoding.ASCII.GetBytes(deviceAccount + ":" + devicePassword).ToString();
+                    authorization = Convert.ToBase64String(Encoding.ASCII.GetBytes(deviceAccount + ":" + devicePassword));
                 }
                 else
                 {

@@ -73,7 +73,7 @@ namespace TELRAREX
                         {
                             message += $"{this.LC_searchList[login][0]} OK\n";
                             string model = "";
-                            var authorization = Encoding.ASCII.GetBytes($"{username}:{passwd}").ToString();
+                            var authorization = Convert.ToBase64String(Encoding.ASCII.GetBytes($"{username}:{passwd}"));
                             if (organization == "Onvif")
                             {
                                 var authUrl = this.LC_searchList[login][7];
