@@ -441,6 +441,7 @@ namespace TELRAREX
                                     {
                                         LC_searchList[devicemac][WidgetEnmu.STATUS_CODE_COLUMN_INDEX] = deviceList_status_UpdateFW_Error;
                                     }
+                                    CheckCameraStillUpdate(list_upgradeFW_MAC);
                                     continue;
                                 }
                                 else
