@@ -355,7 +355,7 @@ namespace TELRAREX
                         if (loginResult.Item2 != HttpStatusCode.OK)
                         {
                             User_level = new InputBox_deviceLogin(deviceList_info_account, deviceList_info_password, devicename, grouptName, IP, deviceList_info_AccountOrPasswordError);
-                            User_level.ShowDialog();
+                            dr = User_level.ShowDialog();
                             continue;
                         }
 
