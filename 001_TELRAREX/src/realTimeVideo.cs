@@ -365,8 +365,14 @@ namespace TELRAREX
                         // Every frame is scaled to the current size of its tile's image panel, so
                         // a resized tile gets matching frames from the next frame on.
                         Bitmap frame = ResizeBitmap(e.Bitmap, this.tableLayoutPanel3.Controls[Index].Controls[1].Width, this.tableLayoutPanel3.Controls[Index].Controls[1].Height);
-                        base.CreateGraphics().DrawImage(frame, 0, 0);
+                        using (Graphics g = this.tableLayoutPanel3.Controls[Index].Controls[1].CreateGraphics())
+                        {
+                            g.DrawImage(frame, 0, 0);
+                        }
+                        Image oldFrame = this.tableLayoutPanel3.Controls[Index].Controls[1].BackgroundImage;
                         this.tableLayoutPanel3.Controls[Index].Controls[1].BackgroundImage = frame;
+                        if (oldFrame != null && oldFrame != frame)
+                            oldFrame.Dispose();
                         this.tableLayoutPanel3.Controls[Index].Controls[1].Refresh();
                     }
 
