@@ -151,7 +151,7 @@ namespace TELRAREX
                     e.Handled = true;
                     if (isadding)
                     {
-                        if (dataGridView1.Rows[isselect].Cells["userName"].Value != null && dataGridView1.Rows[isselect].Cells["password"].Value != null)
+                        if (dataGridView1.Rows[isselect].Cells["account"].Value != null && dataGridView1.Rows[isselect].Cells["userName"].Value != null && dataGridView1.Rows[isselect].Cells["password"].Value != null)
                         {
                             
                             try
@@ -337,7 +337,7 @@ namespace TELRAREX
                 foreach (DataGridViewRow r in dataGridView1.Rows)
                 {
                     
-                    if ((bool)r.Cells[0].Value == true )
+                    if (true.Equals(r.Cells[0].Value))
                     {
                         obj.Add(r.Cells[0].RowIndex);
                         
