@@ -19,10 +19,10 @@ namespace TELRAREX
             try
             {
                 int status = -1;
-                // The SELECT finds the row by times, group and device rather than by id, so it may
-                // return several rows or none. param must supply every @name, including @updateid;
+                // The SELECT finds the row by id as well as times, group and device, so it returns
+                // at most one row. param must supply every @name, including @updateid;
                 // the updateid argument only drives the list lookup.
-                string script = "UPDATE scheduleList SET tittle=@tittle,organization=@organ,'group'=@group,device=@device,department=@depart,event_date=@event,[session]=@session,topic=@topic,[level]=@level,audience=@audience,room=@room,category=@category,presenter=@presenter,[section]=@section,'description'=@description,[action]=@action,start_time=@start_time,end_time=@end_time,repeat=@repeat ,step=@step where id=@updateid;SELECT * FROM scheduleList where start_time=@start_time and end_time=@end_time and [group]=@group and device=@device";
+                string script = "UPDATE scheduleList SET tittle=@tittle,organization=@organ,'group'=@group,device=@device,department=@depart,event_date=@event,[session]=@session,topic=@topic,[level]=@level,audience=@audience,room=@room,category=@category,presenter=@presenter,[section]=@section,'description'=@description,[action]=@action,start_time=@start_time,end_time=@end_time,repeat=@repeat ,step=@step where id=@updateid;SELECT * FROM scheduleList where id=@updateid and start_time=@start_time and end_time=@end_time and [group]=@group and device=@device";
 
                 // One lock covers both the database write and the shared workschedule list.
                 lock (dbLock_schedule)
