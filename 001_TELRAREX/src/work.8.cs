@@ -332,8 +332,6 @@ namespace TELRAREX
                 else if (mode == "month")
                 {
                     int prefixmonth = int.Parse(rule.Split('_')[0]);
-                    TimeSpan appro = r.end_time - r.start_time;
-                    Int16 timeapp = Convert.ToInt16(Math.Ceiling(appro.TotalDays));
                     int Year = r.start_time.Year;
                     int Month = r.start_time.Month;
                     int Day = r.start_time.Day;
@@ -376,23 +374,17 @@ namespace TELRAREX
                                     Year += (Month - 1) / 12;
                                     Month = (Month - 1) % 12 + 1;
                                 }
-                                if (week == 1 || week == 4)
+                                DateTime firstDayOfMonth = new DateTime(Year, Month, 1);
+                                int target = 1 + ((int)dayOfWeek - (int)firstDayOfMonth.DayOfWeek + 7) % 7 + 7 * (week - 1);
+                                if (target <= DateTime.DaysInMonth(Year, Month))
                                 {
-                                    DateTime firstDayOfMonth = new DateTime(Year, Month, 1 + 7 * week);
-                                    if ((int)dayOfWeek >= (int)firstDayOfMonth.DayOfWeek)
-                                    {
-                                        for (int day = 0; day < 8; day++)
-                                        {
-                                            if (dayOfWeek == firstDayOfMonth.AddDays(day).DayOfWeek)
-                                                break;
-                                        }
-                                        break;
-                                    }
+                                    Day = target;
+                                    break;
                                 }
                             }
                             Int16 addw = Convert.ToInt16(Math.Ceiling((new DateTime(Year, Month, Day) - r.start_time).TotalDays));
-                            r.start_time = r.start_time.AddDays(timeapp + addw);
-                            r.end_time = r.end_time.AddDays(timeapp + addw);
+                            r.start_time = r.start_time.AddDays(addw);
+                            r.end_time = r.end_time.AddDays(addw);
                             break;
                     }
 
@@ -401,8 +393,6 @@ namespace TELRAREX
                 else if (mode == "year")
                 {
                     Int16 prefixmonth = Int16.Parse(rule.Split('_')[0]);
-                    TimeSpan appro = r.end_time - r.start_time;
-                    Int16 timeapp = Convert.ToInt16(Math.Ceiling(appro.TotalDays));
                     int Year = r.start_time.Year;
                     int Month = r.start_time.Month;
                     int Day = r.start_time.Day;
@@ -410,8 +400,8 @@ namespace TELRAREX
                     // outer catch then returns r with step already reset to 0 and both times
                     // unchanged.
                     Int16 Yqn = Convert.ToInt16(Math.Ceiling((new DateTime(Year + prefixmonth, Month, Day) - r.start_time).TotalDays));
-                    r.start_time = r.start_time.AddDays(timeapp + Yqn);
-                    r.end_time = r.end_time.AddDays(timeapp + Yqn);
+                    r.start_time = r.start_time.AddDays(Yqn);
+                    r.end_time = r.end_time.AddDays(Yqn);
                 }
             }
             catch
