@@ -242,6 +242,7 @@ namespace TELRAREX
                             if (socket.Connected)
                             {
                                 string[] arr = command.Select(i => Convert.ToInt32(i).ToString("X")).ToArray();
+                                bytes = new byte[1024];
                                 Stopwatch sw = new Stopwatch();
                                 sw.Reset();
                                 sw.Start();
@@ -389,8 +390,11 @@ namespace TELRAREX
                     break;
 
                 string[] arr = ToHexString(buffer, receiveSize);
-                Console.WriteLine(arr[4]);
-                str = arr[4];
+                if (arr.Length > 4)
+                {
+                    Console.WriteLine(arr[4]);
+                    str = arr[4];
+                }
             } while (_socketCliect.Available > 0);
 
             _socketCliect.ReceiveTimeout = timeout;
