@@ -237,6 +237,15 @@ namespace TELRAREX.Tests
         }
 
         [Fact]
+        public async Task A_wrong_password_fails_the_web_reset_reboot_and_time_sync()
+        {
+            Assert.Equal("Error", await FactoryReset.Reset(Ip, "VC-A50PN", "admin", "wrong", "NDI"));
+            Assert.Equal("Error", await FactoryReset.Reset(Ip, "VC-A51PN", "admin", "wrong", "NDI"));
+            Assert.Equal("not OK", await new Reboot().Reboot_GS("admin", "wrong", Ip, "VC-A50PN", "NDI"));
+            Assert.Equal("Error", await SyncTime.Sync(Ip, "VC-A50PN", "admin", "wrong", "NDI"));
+        }
+
+        [Fact]
         public async Task Visca_packets_carry_the_header_and_the_power_reply_is_read_from_its_last_value()
         {
             const string fake = "127.0.0.40";
@@ -287,6 +296,15 @@ namespace TELRAREX.Tests
             Assert.Equal("Complete", await new ProfileSave().Profile_Save_GS("CAM-1", Ip, file, firmware, "admin", "pw"));
             camera.Saw(request);
             Assert.True(File.Exists(file) || File.Exists(Path.ChangeExtension(file, ".tgz")));
+        }
+
+        [Fact]
+        public async Task A_profile_saved_over_an_older_file_replaces_it()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "camera-older.bin");
+            File.WriteAllText(file, "older");
+            Assert.Equal("Complete", await new ProfileSave().Profile_Save_GS("CAM-1", Ip, file, "VCAO0123", "admin", "pw"));
+            Assert.NotEqual("older", File.ReadAllText(file));
         }
 
         [Fact]

@@ -120,6 +120,10 @@ namespace TELRAREX.Tests
             Ui.Get<NumericUpDown>(form, "custom_every").Value = 2;
             Ui.Get<NumericUpDown>(form, "custom_times").Value = 2;
             Save(form);
+            form = Job(wk, "yearly", "BackupVideo", monday, "custom");
+            Pick(form, "custom_mode", "year");
+            Ui.Get<NumericUpDown>(form, "custom_times").Value = 2;
+            Save(form);
 
             foreach (var time in new[] { monday, monday.AddHours(1) })
             {
@@ -127,8 +131,8 @@ namespace TELRAREX.Tests
                 wk.ap.OnValueChanged(null, EventArgs.Empty);
             }
 
-            var rows = Rows(wk).Where(r => Convert.ToDateTime(r["start_time"]).Year == 2030).ToArray();
-            Assert.Equal(new[] { "every 2 months, twice " + monday.AddMonths(2), "mon and wed " + monday.AddDays(2), "repeat Daily " + monday.AddDays(1), "repeat Monthly " + monday.AddMonths(1), "repeat Weekly " + monday.AddDays(7) },
+            var rows = Rows(wk).Where(r => Convert.ToDateTime(r["start_time"]) >= monday && Convert.ToDateTime(r["start_time"]) <= monday.AddYears(1)).ToArray();
+            Assert.Equal(new[] { "every 2 months, twice " + monday.AddMonths(2), "mon and wed " + monday.AddDays(2), "repeat Daily " + monday.AddDays(1), "repeat Monthly " + monday.AddMonths(1), "repeat Weekly " + monday.AddDays(7), "yearly " + monday.AddYears(1) },
                 rows.Select(r => r["tittle"] + " " + Convert.ToDateTime(r["start_time"])).OrderBy(t => t, StringComparer.Ordinal));
             Assert.All(rows, r => Assert.Equal(0L, Convert.ToInt64(r["step"])));
             Assert.Equal(1, wk.loopdetal((string)rows.Single(r => (string)r["tittle"] == "every 2 months, twice")["repeat"]).looptime);
@@ -148,6 +152,17 @@ namespace TELRAREX.Tests
             Save(Job(wk, "Night", "Standby_Wakeup", start.AddMinutes(15), group: "", device: "AA:BB:CC:00:00:31", apdata: (schedulerow)wk.workschedule.Single().Clone()));
             var row = Rows(wk).Single(r => (string)r["device"] == "AA:BB:CC:00:00:31");
             Assert.Equal(new object[] { "Night", start.AddMinutes(15) }, new object[] { row["tittle"], Convert.ToDateTime(row["start_time"]) });
+        }
+
+        [Fact]
+        public void Editing_a_job_that_shares_its_times_and_place_with_another_keeps_the_other()
+        {
+            var wk = Engine();
+            DateTime start = new DateTime(2033, 4, 4, 9, 0, 0);
+            Save(Job(wk, "first", "BackupVideo", start));
+            Save(Job(wk, "second", "BackupVideo", start));
+            Ui.Answering("OK", () => Save(Job(wk, "second, renamed", "BackupVideo", start, apdata: (schedulerow)wk.workschedule.Single(x => x.title == "second").Clone())));
+            Assert.Equal(new[] { "first", "second, renamed" }, wk.workschedule.Where(x => x.start_time == start).Select(x => x.title).OrderBy(t => t));
         }
 
         [Fact]

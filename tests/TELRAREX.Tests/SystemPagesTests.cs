@@ -151,9 +151,10 @@ namespace TELRAREX.Tests
 
             Ui.Click(page, "userList_button_add");
             var row = grid.Rows[1];
-            row.Cells["account"].Value = "director.two";
             row.Cells["userName"].Value = "Director Two";
             row.Cells["password"].Value = "password2";
+            Assert.Equal(new[] { "lost args" }, Ui.Answering("OK", () => Enter(grid)));
+            row.Cells["account"].Value = "director.two";
             row.Cells["perm"].Value = "Director";
             row.Cells["email"].Value = "d@example.com";
             Enter(grid);
