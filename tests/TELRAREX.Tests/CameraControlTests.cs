@@ -63,7 +63,7 @@ namespace TELRAREX.Tests
     }
 
     /// <summary>
-    /// The camera controls (issue 8): each job is chosen in the device list's Controls box for the
+    /// The camera controls: each job is chosen in the device list's Controls box for the
     /// stand-in camera, stored as the list keeps a camera reached over ONVIF.
     /// </summary>
     public class CameraControlTests : IClassFixture<StandInCamera>, IDisposable

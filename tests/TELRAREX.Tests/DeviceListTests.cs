@@ -84,7 +84,7 @@ namespace TELRAREX.Tests
     }
 
     /// <summary>
-    /// The device list page (issue 6) as main's Device entry opens it, against the device stand-in.
+    /// The device list page as main's Device entry opens it, against the device stand-in.
     /// </summary>
     public class DeviceListTests : IDisposable
     {

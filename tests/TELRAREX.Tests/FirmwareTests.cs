@@ -19,7 +19,7 @@ using SQLLite = calendar.SQLLite;
 namespace TELRAREX.Tests
 {
     /// <summary>
-    /// Firmware (issue 9) on the device list page: upgrade from a file, one-click update, the update
+    /// Firmware on the device list page: upgrade from a file, one-click update, the update
     /// dialog, the firmware check; device stand-ins on 127.0.9.x.
     /// </summary>
     public class FirmwareTests : IDisposable

@@ -18,7 +18,7 @@ using static TELRAREX.Tests.DeviceListTests;
 namespace TELRAREX.Tests
 {
     /// <summary>
-    /// The Group page (issue 10) as main's Group entry opens it, its group editor, and the group
+    /// The Group page as main's Group entry opens it, its group editor, and the group
     /// controls against device stand-ins on 127.0.10.x.
     /// </summary>
     public class GroupTests : IClassFixture<DeviceStandIns>, IDisposable

@@ -14,7 +14,7 @@ using SQLLite = calendar.SQLLite;
 namespace TELRAREX.Tests
 {
     /// <summary>
-    /// The LC controls of the device list (issue 7): each is chosen in the page's Controls box
+    /// The LC controls of the device list: each is chosen in the page's Controls box
     /// against a device stand-in on 127.0.7.x, whose state shows the change.
     /// </summary>
     public class LcControlTests : IClassFixture<DeviceStandIns>, IDisposable

@@ -17,7 +17,7 @@ using SQLLite = calendar.SQLLite;
 
 namespace TELRAREX.Tests
 {
-    /// <summary>The real-time page (issue 12) as main's Real-time entry opens it, against the device stand-ins on 127.0.12.x.</summary>
+    /// <summary>The real-time page as main's Real-time entry opens it, against the device stand-ins on 127.0.12.x.</summary>
     public class RealTimeTests : IDisposable
     {
         private readonly PageDb db = new PageDb();

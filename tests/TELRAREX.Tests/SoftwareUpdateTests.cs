@@ -15,7 +15,7 @@ using Xunit;
 namespace TELRAREX.Tests
 {
     /// <summary>
-    /// The daily software check and the update dialog (issue 15). The vendor's service answers from
+    /// The daily software check and the update dialog. The vendor's service answers from
     /// a catalogue (stubs/native); the current folder, where date.txt and updateSoftApp are looked
     /// for, is a temporary one.
     /// </summary>
