@@ -35,7 +35,7 @@ namespace TELRAREX
         /// True when the element at index 1 equals groupFilter. The array needs at least two
         /// elements.
         /// </summary>
-        private bool uk(KeyValuePair<string, string[]> i)
+        private bool inGroupFilter(KeyValuePair<string, string[]> i)
         {
             return i.Value[1] == groupFilter;
         }

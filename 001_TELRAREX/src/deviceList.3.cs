@@ -71,13 +71,13 @@ namespace TELRAREX
 
                 if (string.IsNullOrEmpty(DeviceFilter))
                 {
-                    LCData = LC_searchList.Where(lc => groupFilter == "" || uk(lc)).Select(lc => lc.Value).ToList();
+                    LCData = LC_searchList.Where(lc => groupFilter == "" || inGroupFilter(lc)).Select(lc => lc.Value).ToList();
                 }
                 else
                 {
                     // The search button lowercases DeviceFilter and each field is lowercased here,
                     // so matching ignores case. Element 10 can be null, so it falls back to empty.
-                    LCData = (from w in LC_searchList.Where(lc => groupFilter == "" || uk(lc))
+                    LCData = (from w in LC_searchList.Where(lc => groupFilter == "" || inGroupFilter(lc))
                               where w.Value[1].ToLower().Contains(DeviceFilter) || w.Value[0].ToLower().Contains(DeviceFilter) || w.Value[2].ToLower().Contains(DeviceFilter) || (w.Value[10] ?? "").ToLower().Contains(DeviceFilter)
                               select w).Select(lc => lc.Value).ToList();
 

@@ -178,10 +178,10 @@ namespace TELRAREX
                             if(temprow.repeat.Length ==0 || temprow.repeat == "False")
                             {
                                 deletwork(temprow.id);
-                                schedulerow xdd = workschedule.Find(x => x.id == temprow.id);
+                                schedulerow finished = workschedule.Find(x => x.id == temprow.id);
                                 // If the row is already gone from memory, Find returns null and
                                 // Remove does nothing.
-                                workschedule.Remove(xdd);
+                                workschedule.Remove(finished);
                             }
                             else if (temprow.repeat == "Daily")
                             {
@@ -370,8 +370,8 @@ namespace TELRAREX
                                             if (looptime == 0)
                                             {
                                                 deletwork(temprow.id);
-                                                schedulerow xdd = workschedule.Find(x => x.id == temprow.id);
-                                                workschedule.Remove(xdd);
+                                                schedulerow finished = workschedule.Find(x => x.id == temprow.id);
+                                                workschedule.Remove(finished);
                                             }
                                             else
                                             {
@@ -416,8 +416,8 @@ namespace TELRAREX
                                                 if (looptime == 0)
                                                 {
                                                     deletwork(temprow.id);
-                                                    schedulerow xdd = workschedule.Find(x => x.id == temprow.id);
-                                                    workschedule.Remove(xdd);
+                                                    schedulerow finished = workschedule.Find(x => x.id == temprow.id);
+                                                    workschedule.Remove(finished);
                                                 }
                                             }
                                             #endregion
