@@ -221,7 +221,7 @@ namespace TELRAREX.Tests
         private static void Save(string mac, string name, string ip, string location = "", string group = "") =>
             SQLLite.Update_Value(new { mac, name, group, ip, rtsp = "", vm_url = "http://" + ip + "/en/login.html", location, location_note = "", username = "admin", password = "admin" });
 
-        /// <summary>A device as the search writes it (deviceList.4.cs), with an optional token and account.</summary>
+        /// <summary>A device as the search writes it (deviceList.SearchAndControlsBox.cs), with an optional token and account.</summary>
         private static void SaveLc(string mac, string name, string ip, string account = "admin", string password = "admin", string authorization = "")
         {
             using (var c = new SQLiteConnection(SQLLite.dbStr_deviceList))

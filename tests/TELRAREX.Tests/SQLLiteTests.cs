@@ -92,7 +92,7 @@ namespace TELRAREX.Tests
             string mac = NewMac();
             using (var conn = new SQLiteConnection(SQLLite.dbStr_deviceList))
             {
-                // The statement deviceList.4.cs runs for each device the search finds.
+                // The statement deviceList.SearchAndControlsBox.cs runs for each device the search finds.
                 conn.Execute($"INSERT INTO {SQLLite.tableName_deviceList}(MAC,deviceName,ip,authorization,AdminUrl,ApiUrl,deviceVersion,location,Model,deviceAccount,devicePassword,DeviceType,status) " +
                     "VALUES (@MAC,@deviceName,@ip,@authorization,@AdminUrl,@ApiUrl,@deviceVersion,@location,@Model,@deviceAccount,@devicePassword,@DeviceType,@status) " +
                     "ON CONFLICT(MAC)DO UPDATE SET deviceName = @deviceName ,ip = @ip,authorization = @authorization",
