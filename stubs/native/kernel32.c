@@ -1,5 +1,5 @@
 /* Stand-in for the two Windows kernel32 profile (.ini) functions that IniManager
- * (001_TELRAREX/src/iniManager.cs) imports with [DllImport("kernel32")]:
+ * (TELRAREX/src/iniManager.cs) imports with [DllImport("kernel32")]:
  * GetPrivateProfileString and WritePrivateProfileString.
  *
  * Mono loads libkernel32.so from the exe's folder for that import and looks the plain names up

@@ -1,5 +1,5 @@
 /* Stand-in for the vendor's native cloud client LUAWS_API_FOR_CSHARP.dll, imported by
- * 001_TELRAREX/src/common/LUAWS_Api.cs and DeviceList/FirmwareUpdate/FirmwareUpdate.cs.
+ * TELRAREX/src/common/LUAWS_Api.cs and DeviceList/FirmwareUpdate/FirmwareUpdate.cs.
  * Mono loads it as libLUAWS_API_FOR_CSHARP.so from the exe's folder. Only the three lookups the
  * code declares with callers are here; instead of the cloud they answer from a local catalogue:
  *
