@@ -113,8 +113,9 @@ namespace TELRAREX
         private void timer1_Tick(object sender, EventArgs e)
         {
 
-            // zone is taken from the PC clock on every tick.
-            zone = DateTime.Now;
+            // With NTP on, zone runs on from the last synced time by the stopwatch; otherwise it is
+            // taken from the PC clock on every tick.
+            zone = NTP ? zone.Add(stopWatch.Elapsed) : DateTime.Now;
             stopWatch.Restart();
 
 
@@ -248,7 +249,7 @@ namespace TELRAREX
                 // the server's UTC time.
                 DateTime dt = new DateTime(1900, 1, 1);
                 dt = dt.AddMilliseconds((long)milliseconds);
-                dt.AddHours(Utc);
+                zone = dt.AddHours(Utc);
                 // The last three decimal digits of the millisecond count are the milliseconds
                 // within the current second. For example, a count ending in ...123456 gives "456".
                 // If the count had fewer than three digits, Substring would throw, and the catch

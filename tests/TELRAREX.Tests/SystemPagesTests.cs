@@ -54,6 +54,8 @@ namespace TELRAREX.Tests
                 // The stand-in counts a request once it has sent the answer, which may be later than the client reads it.
                 Assert.True(System.Threading.SpinWait.SpinUntil(() => ntp.Requests > 0, 10000));
                 Assert.Equal(1, ntp.Requests);
+                // The clock now runs on the server's time in the chosen zone (Berlin, UTC+1).
+                Assert.InRange((form.ap.zone - DateTime.UtcNow).TotalMinutes, 59, 61);
 
                 // The next start reads them back.
                 var next = new APtimer();
