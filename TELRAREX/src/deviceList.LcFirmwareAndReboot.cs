@@ -318,11 +318,8 @@ namespace TELRAREX
                         (JObject response, HttpStatusCode statusCode) result = (new JObject(), HttpStatusCode.BadRequest);
 
                         result = device_upgreadeFW("http://" + mIP + "/api/system/firmware", mAuthorization, file);
-                        // The 200 s wait blocks this loop, so devices are handled one after
-                        // another. Five MACs keep the worker busy for at least 5 × 200 = 1000 s
-                        // before any other waits are counted.
-                        Thread.Sleep(200 * 1000);
-                        device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
+                        // An accepted upload is rebooted by its wait worker once the device reports
+                        // the update finished, never while it is still flashing.
                         if (result.statusCode == HttpStatusCode.OK)
                         {
                             log.writelog("Message", loginUserName, "devicelist upgreadeFW update sucess wait reboot MAC:" + deviceMAC);
@@ -358,7 +355,6 @@ namespace TELRAREX
                                     LC_bwList[deviceMAC].DoWork += new DoWorkEventHandler(LC_bwList_waitFWupgroud_background_DoWork);
                                     LC_bwList[deviceMAC].RunWorkerCompleted += new RunWorkerCompletedEventHandler(LC_bwList_waitFWupgroud__background_RunWorkerCompleted);
                                     LC_bwList[deviceMAC].RunWorkerAsync(mData);
-                                    device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
                                 }
                                 else
                                 {
@@ -370,14 +366,10 @@ namespace TELRAREX
                                 log.writelog("Error", loginUserName, "devicelist upgreadeFW relogin fail update fail MAC:" + deviceMAC);
                                 device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
                             }
-
-                            Thread.Sleep(180 * 1000);
-                            device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
                         }
                         else if (result.statusCode == HttpStatusCode.MethodNotAllowed)
                         {
                             log.writelog("Error", loginUserName, "devicelist upgreadeFW is updateing MAC:" + deviceMAC);
-                            device_reboot("http://" + mIP + "/api/system/reboot", mAuthorization);
                         }
                         else
                         {
