@@ -308,6 +308,18 @@ namespace TELRAREX.Tests
         }
 
         [Fact]
+        public async Task A_mode_H_profile_load_puts_the_file_on_the_camera()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "camera-mode-h.bin");
+            File.WriteAllText(file, "presetFile=x\nmodel=VC-A51P\ntracking=1\n");
+            int imports = (int)camera.State()["Camera"]["ProfileImports"];
+            // Its result is not asked here: the status read that follows answers the camera's Digest
+            // challenge, which HttpClient cannot do under Mono (README).
+            await new ProfileLoad().Profile_Load_GS("CAM-1", Ip, file, "admin", "pw", "OIA0100");
+            Assert.Equal(imports + 1, (int)camera.State()["Camera"]["ProfileImports"]);
+        }
+
+        [Fact]
         public async Task Device_details_come_from_onvif_and_the_inquiry_page_and_a_wrong_password_gives_none()
         {
             var details = OnvifDevice.GetDeviceDetails(new Uri("http://127.0.0.99:8080/onvif/device_service"), "admin", "pw", Ip);

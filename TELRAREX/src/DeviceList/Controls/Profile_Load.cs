@@ -447,6 +447,12 @@ namespace TELRAREX.DeviceList.Controls
 
         private async Task<bool> Load_Profile_VCH(string username, string password, string file, string ip)
         {
+            // The profile goes up as in mode E, the form a mode H device also exports through;
+            // recoveryInq then reports the device's status.
+            if (!await Load_Profile_VCE(username, password, file, ip))
+            {
+                return false;
+            }
             CredentialCache credentialCache = new CredentialCache();
             credentialCache.Add(
                 new Uri($"http://{ip}/"),  // request url's host  
@@ -468,7 +474,7 @@ namespace TELRAREX.DeviceList.Controls
                     return true;
             }
 
-            return true;
+            return false;
         }
 
 
