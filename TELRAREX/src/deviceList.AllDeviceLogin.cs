@@ -156,7 +156,7 @@ namespace TELRAREX
                         // 如果存在該 MAC 的鎖物件，則使用;否則創建一個新的鎖物件
                         if (!lock_ModbusTCP.ContainsKey(deviceMAC))
                         {
-                            lock_ModbusTCP[deviceMAC] = new object();
+                            lock_ModbusTCP.TryAdd(deviceMAC, new object());
                         }
 
                         // 使用該 MAC 對應的鎖

@@ -93,7 +93,7 @@ namespace TELRAREX
             {
                 // 根據 MAC 請求鎖(沒有的話)
                 if (!lock_ModbusTCP.ContainsKey(deviceMAC))
-                    lock_ModbusTCP[deviceMAC] = new object();
+                    lock_ModbusTCP.TryAdd(deviceMAC, new object());
 
                 // One lock object per MAC, so commands to the same device run one at a time while
                 // different devices proceed in parallel.
