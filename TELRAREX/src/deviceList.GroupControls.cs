@@ -529,9 +529,9 @@ namespace TELRAREX
                         // config_file is a shared field that LC_controls_importData reads, so it
                         // must be set just before that call. Devices therefore have to be
                         // processed one at a time.
-                        config_file = File.ReadAllBytes(device_filePath[devicemac]);
                         try
                         {
+                            config_file = File.ReadAllBytes(device_filePath[devicemac]);
                             bool resultImportData = await LC_controls_importData(devicemac);
 
                             if (resultImportData == false)
