@@ -72,7 +72,7 @@ namespace TELRAREX.DeviceList.Actions
 								ip				= this.ip_Textbox.Text					,
 								rtsp			= ""									,
 								vm_url			= "http://" + this.ip_Textbox.Text+ "/en/login.html"	,
-								location		= ""									,
+								location		= this.location_Textbox.Text			,
 								location_note	= ""									,
 								username		= this.username_Textbox.Text			,
 								password		= this.password_Textbox.Text			}	;
