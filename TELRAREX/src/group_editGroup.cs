@@ -223,7 +223,8 @@ namespace TELRAREX
                 while (!this.bw_UpdateStatus.CancellationPending)
                 {
 
-                    foreach (DataGridViewRow device in gv_groupDevice.Rows)
+                    // The rows are taken, and their status cells written, on the window's thread.
+                    foreach (DataGridViewRow device in (DataGridViewRow[])Invoke(new Func<DataGridViewRow[]>(() => gv_groupDevice.Rows.Cast<DataGridViewRow>().ToArray())))
                     {
                         string deviceMAC = (string)device.Cells["gv_groupDevice_deviceMAC"].Value;
                         try
@@ -236,7 +237,7 @@ namespace TELRAREX
 
                             if (string.IsNullOrEmpty(deviceAuth))
                             {
-                                device.Cells["gv_groupDevice_deviceStatus"].Value = Properties.Resources.None30_30;
+                                BeginInvoke(new Action(() => device.Cells["gv_groupDevice_deviceStatus"].Value = Properties.Resources.None30_30));
                                 continue;
                             }
 
@@ -247,7 +248,7 @@ namespace TELRAREX
 
                             if (wk.deviceIsScheduling(deviceGroupName, deviceMAC2))
                             {
-                                device.Cells["gv_groupDevice_deviceStatus"].Value = Properties.Resources.scheduler;
+                                BeginInvoke(new Action(() => device.Cells["gv_groupDevice_deviceStatus"].Value = Properties.Resources.scheduler));
                                 continue;
                             }
 
@@ -260,6 +261,8 @@ namespace TELRAREX
                                         lock (deviceList.lock_ModbusTCP.GetOrAdd(deviceMAC, new object()))
                                         {
                                             var (Item1, res) = commendToDevice_ModbusTCP(deviceIP, TCPCommandArray.commandArray_getState);
+                                            BeginInvoke(new Action(() =>
+                                            {
                                             if (Item1)
                                             {
                                                 string state_hex;
@@ -300,6 +303,7 @@ namespace TELRAREX
                                             {
                                                 device.Cells["gv_groupDevice_deviceStatus"].Value = Properties.Resources.None30_30;
                                             }
+                                            }));
                                         }
                                     });
                                     Task delay = Task.Delay(deviceList.ModbusTCP_timeout);
@@ -637,7 +641,7 @@ namespace TELRAREX
                                                             {
                                                                 using (var conn = new SQLiteConnection(SQLLite.dbStr_deviceList))
                                                                 {
-                                                                    dynamic device_Dapper = conn.QueryFirst(
+                                                                    dynamic device_Dapper = conn.QueryFirstOrDefault(
                                                                         $"SELECT [authorization],[deviceAccount],[devicePassword],[groupName] " +
                                                                         $"FROM {SQLLite.tableName_deviceList} " +
                                                                         $"WHERE MAC=@deviceMAC  LIMIT 1;",
