@@ -253,10 +253,8 @@ namespace TELRAREX
                         return;
                     });
                     updateFWThread.Start();
-                    // Upgrade threads start 5 s apart, and this sleep blocks the calling thread
-                    // each time. For example, 10 devices in mac_List hold the caller for about 50
-                    // s.
-                    Thread.Sleep(5000);
+                    // Upgrade threads start 5 s apart; the caller's thread stays free between them.
+                    await Task.Delay(5000);
                 }
             }
         }
