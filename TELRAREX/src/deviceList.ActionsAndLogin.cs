@@ -73,6 +73,7 @@ namespace TELRAREX
 
                     if (devcie_login.ShowDialog() == DialogResult.OK)
                     {
+                        (string account, string password) = devcie_login.getInputText();
                         new Thread(() =>
                         {
                             foreach (string MAC in loginList)
@@ -81,6 +82,18 @@ namespace TELRAREX
                                     continue;
 
                                 string[] deviceList = LC_searchList[MAC];
+                                // The account typed here becomes the device's stored one when the
+                                // device takes it, so the login below uses it.
+                                if (deviceLogin($"http://{deviceList[2]}/api/token", account, password).Item2 == HttpStatusCode.OK)
+                                {
+                                    lock (SQLLite.dbLock_deviceList)
+                                    {
+                                        using (IDbConnection cnn = new SQLiteConnection(SQLLite.dbStr_deviceList))
+                                        {
+                                            cnn.Execute("UPDATE " + SQLLite.tableName_deviceList + " SET deviceAccount = @account, devicePassword = @password WHERE MAC=@deviceMAC ;", new { account, password, deviceMAC = MAC });
+                                        }
+                                    }
+                                }
                                 string res = loginDeviceFunction(null, deviceList, true);
                             }
 
