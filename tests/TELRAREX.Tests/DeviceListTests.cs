@@ -299,6 +299,7 @@ namespace TELRAREX.Tests
                 {
                     Type(form, "ip_Textbox", "127.0.6.40");
                     Type(form, "name_Textbox", "Hand-40");
+                    Type(form, "location_Textbox", "Lab");
                     Type(form, "username_Textbox", "admin");
                     Type(form, "password_Textbox", "admin");
                     Press(form, "save_Button");
@@ -309,7 +310,7 @@ namespace TELRAREX.Tests
                     ChooseFile(form, csv);
             });
 
-            Assert.Equal("Hand-40", (string)Row("AA:BB:CC:00:06:40").deviceName);
+            Assert.Equal(("Hand-40", "Lab"), ((string)Row("AA:BB:CC:00:06:40").deviceName, (string)Row("AA:BB:CC:00:06:40").location));
             Assert.Equal("Hall", (string)Row("AA:BB:CC:00:06:41").location);
             Wait(() => Names(page).OrderBy(n => n).SequenceEqual(new[] { "Csv-41", "Hand-40" }));
         }
@@ -318,25 +319,31 @@ namespace TELRAREX.Tests
         public void Login_asks_for_the_account_when_the_stored_one_is_refused_and_keeps_the_token()
         {
             devices.Start("127.0.6.50", "LC-50", "AA:BB:CC:00:06:50", "admin", "secret");
+            devices.Start("127.0.6.51", "LC-51", "AA:BB:CC:00:06:51", "admin", "other");
             SaveLc("AA:BB:CC:00:06:50", "LC-50", "127.0.6.50", "", "");
+            SaveLc("AA:BB:CC:00:06:51", "LC-51", "127.0.6.51", "", "");
             var page = Open();
-            Wait(() => Names(page).Length == 1);
+            Wait(() => Names(page).Length == 2);
             var prompts = new List<string>();
 
             ClickCell(page, "AA:BB:CC:00:06:50", "DataGrid_Select");
+            ClickCell(page, "AA:BB:CC:00:06:51", "DataGrid_Select");
             Answering(() =>
             {
                 Choose(page, "deviceList_cb_action", "login");
-                Wait(() => !string.IsNullOrEmpty((string)Row("AA:BB:CC:00:06:50").authorization));
+                Wait(() => !string.IsNullOrEmpty((string)Row("AA:BB:CC:00:06:50").authorization) && !string.IsNullOrEmpty((string)Row("AA:BB:CC:00:06:51").authorization));
             }, form =>
             {
-                prompts.Add(Ui.Get<Label>(form, "inputbox_label_device").Text);
+                string device = Ui.Get<Label>(form, "inputbox_label_device").Text;
+                prompts.Add(device);
                 Type(form, "inputbox_textbox_account", "admin");
-                Type(form, "inputbox_textbox_password", "secret");
+                Type(form, "inputbox_textbox_password", device.StartsWith("LC-51") ? "other" : "secret");
                 Press(form, "inputbox_bt_ok");
             });
 
-            Assert.Equal(new[] { "", "LC-50  127.0.6.50" }, prompts);
+            // The account typed for the batch is used; only the device that refuses it asks again.
+            Assert.Equal(new[] { "", "LC-51  127.0.6.51" }, prompts);
+            Assert.Equal("other", (string)Row("AA:BB:CC:00:06:51").devicePassword);
             var row = Row("AA:BB:CC:00:06:50");
             Assert.Equal("secret", (string)row.devicePassword);
             var web = new WebClient();

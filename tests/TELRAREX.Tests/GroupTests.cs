@@ -251,13 +251,22 @@ namespace TELRAREX.Tests
             Wait(() => (string)Lc(A)["NtpServer"] == "pool.ntp.org");
 
             // Only file names holding v1, v4 or LCB are sent: the page shows the upgrade from start to end.
+            // The upgrades start 5 s apart without holding the window.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
             Answering(() => Choose(page, "Upgrade firmware"), form => ChooseFile(form, firmware));
+            Assert.True(clock.Elapsed.TotalSeconds < 5);
             Assert.True(Ui.Get<Label>(page, "lb_upgrading").Visible);
             Wait(() => !Ui.Get<Label>(page, "lb_upgrading").Visible);
             Assert.Equal("Firmware update failed.", list[macA][16]);
 
             Choose(page, "Reboot");
             Wait(() => (int?)DeviceStandIns.State(A)?["BootCount"] == 2);
+            // A file that cannot be read fails that import, and the next one runs.
+            using (new FileStream(config, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                Answering(() => Choose(page, "Import data"), form => ChooseFile(form, config));
+                Wait(() => list[macA][16] == "Import failed." && !Ui.Get<bool>(window.deviceListform, "control_ImportData_running"));
+            }
             Answering(() => Choose(page, "Import data"), form => ChooseFile(form, config));
             Wait(() => (int?)Lc(A)?["ConfigurationImports"] == 1, 40);
 
@@ -312,7 +321,9 @@ namespace TELRAREX.Tests
         [Fact]
         public void The_editor_search_lists_a_device_answering_SSDP_that_the_device_list_stored_meanwhile()
         {
-            Assert.Contains("ROW LC-Found|127.0.10.20|AA:BB:CC:00:10:20", SearchInNamespace.RunChild("TELRAREX.Tests.GroupSearch.Run"));
+            var shown = SearchInNamespace.RunChild("TELRAREX.Tests.GroupSearch.Run");
+            Assert.Contains("ROW LC-Found|127.0.10.20|AA:BB:CC:00:10:20", shown);
+            Assert.Contains("ROW LC-New|127.0.10.21|AA:BB:CC:00:10:21", shown);
         }
     }
 
@@ -325,12 +336,14 @@ namespace TELRAREX.Tests
         /// </summary>
         public static int Run()
         {
-            System.Diagnostics.Process device = null;
+            System.Diagnostics.Process device = null, unstored = null;
             main window = null;
             try
             {
                 File.WriteAllText("initial.ini", "[deviceListForm]\nsearchDeviceTime=3000\n");
                 device = DeviceStandIns.Launch("127.0.10.20", "LC-Found", "AA:BB:CC:00:10:20", "admin", "admin");
+                // A second device the device list has not stored yet.
+                unstored = DeviceStandIns.Launch("127.0.10.21", "LC-New", "AA:BB:CC:00:10:21", "admin", "admin");
                 window = new main(new loginpage(), "Admin", "tester");
                 GroupTests.Groups("Room");
                 var edit = new group_editGroup(window, "Room");
@@ -338,7 +351,7 @@ namespace TELRAREX.Tests
                 GroupTests.Device("AA:BB:CC:00:10:20", "LC-Found", "127.0.10.20");
                 Ui.Click(edit, "bt_searchDevice");
                 var grid = Ui.Get<DataGridView>(edit, "gv_ungroupDevice");
-                Wait(() => !Ui.Get<BackgroundWorker>(edit, "bw_searchDevice").IsBusy && grid.Rows.Count > 0, 40);
+                Wait(() => !Ui.Get<BackgroundWorker>(edit, "bw_searchDevice").IsBusy && grid.Rows.Count > 1, 40);
                 foreach (DataGridViewRow row in grid.Rows)
                     Console.WriteLine($"ROW {row.Cells["gv_ungroupDevice_deviceName"].Value}|{row.Cells["gv_ungroupDevice_deviceIP"].Value}|{row.Cells["gv_ungroupDevice_deviceMAC"].Value}");
                 edit.Close();
@@ -354,6 +367,8 @@ namespace TELRAREX.Tests
                 window?.Close();
                 if (device != null)
                     Ui.Stop(device);
+                if (unstored != null)
+                    Ui.Stop(unstored);
             }
         }
     }
